@@ -7,8 +7,6 @@
  * instance or reads tagged fields from a stream. Callers normally serialize with WriteTo after
  * CalculateSize has sized the buffer, and deserialize through the static Parser.
  */
-namespace AsposeConverter
-{
     using pb = global::Google.Protobuf;
     using pbr = global::Google.Protobuf.Reflection;
 
@@ -104,18 +102,18 @@ namespace AsposeConverter
             // type through GeneratedClrTypeInfo.
             descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
                 new pbr::FileDescriptor[] { },
-                new pbr::GeneratedClrTypeInfo(new[] {typeof(global::AsposeConverter.CompressType), typeof(global::AsposeConverter.BorderType), typeof(global::AsposeConverter.SplitType), }, new pbr::GeneratedClrTypeInfo[] {
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.InputFile), global::AsposeConverter.InputFile.Parser, new[]{ "Path", "Password", "Pages" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.Pdf2OfficeOption), global::AsposeConverter.Pdf2OfficeOption.Parser, new[]{ "AccurateMode", "MergeExcelSheets" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.Office2PdfOption), global::AsposeConverter.Office2PdfOption.Parser, new[]{ "ExcelOnePagePerSheet", "ExcelAllColumnsInOnePagePerSheet", "UseOfficeCom", "ImageMode", "AccurateMode" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.CompressOption), global::AsposeConverter.CompressOption.Parser, new[]{ "Type", "DestFileSize" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.Pdf2PicOption), global::AsposeConverter.Pdf2PicOption.Parser, new[]{ "LongImage", "MaxPage", "Resolution" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.Pic2PdfOption), global::AsposeConverter.Pic2PdfOption.Parser, new[]{ "FitPage", "PageDirection", "Compress", "FitSize", "BorderType" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.PdfSplitOption), global::AsposeConverter.PdfSplitOption.Parser, new[]{ "SplitType", "PerPages", "Pages" }, new[]{ "PageOption" }, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.PdfEncryptOption), global::AsposeConverter.PdfEncryptOption.Parser, new[]{ "Password", "DisableEdit" }, null, null, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.PdfMergeOption), global::AsposeConverter.PdfMergeOption.Parser, new[]{ "MergeType", "Rows", "Cols", "FitWidth", "FitHeight" }, null, new[]{ typeof(global::AsposeConverter.PdfMergeOption.Types.MergeType) }, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.WaterMark), global::AsposeConverter.WaterMark.Parser, new[]{ "Type", "Content", "Size", "Opacity", "Angle", "Color", "Pos" }, null, new[]{ typeof(global::AsposeConverter.WaterMark.Types.Type), typeof(global::AsposeConverter.WaterMark.Types.Postion) }, null),
-                    new pbr::GeneratedClrTypeInfo(typeof(global::AsposeConverter.ConvertOption), global::AsposeConverter.ConvertOption.Parser, new[]{ "Inputs", "OutputPath", "TempFolder", "LogPath", "Operation", "WaterMark", "DestExtentions", "ImageQuality", "Lic", "Pdf2Office", "Office2Pdf", "Pdf2Pic", "Compress", "Pic2Pdf", "Split", "Encrypt", "PdfMerge", "ResultFile" }, new[]{ "Options" }, new[] { typeof(global::AsposeConverter.ConvertOption.Types.Operation) }, null)
+                new pbr::GeneratedClrTypeInfo(new[] {typeof(global::CompressType), typeof(global::BorderType), typeof(global::SplitType), }, new pbr::GeneratedClrTypeInfo[] {
+                    new pbr::GeneratedClrTypeInfo(typeof(global::InputFile), global::InputFile.Parser, new[]{ "Path", "Password", "Pages" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::Pdf2OfficeOption), global::Pdf2OfficeOption.Parser, new[]{ "AccurateMode", "MergeExcelSheets" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::Office2PdfOption), global::Office2PdfOption.Parser, new[]{ "ExcelOnePagePerSheet", "ExcelAllColumnsInOnePagePerSheet", "UseOfficeCom", "ImageMode", "AccurateMode" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::CompressOption), global::CompressOption.Parser, new[]{ "Type", "DestFileSize" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::Pdf2PicOption), global::Pdf2PicOption.Parser, new[]{ "LongImage", "MaxPage", "Resolution" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::Pic2PdfOption), global::Pic2PdfOption.Parser, new[]{ "FitPage", "PageDirection", "Compress", "FitSize", "BorderType" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::PdfSplitOption), global::PdfSplitOption.Parser, new[]{ "SplitType", "PerPages", "Pages" }, new[]{ "PageOption" }, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::PdfEncryptOption), global::PdfEncryptOption.Parser, new[]{ "Password", "DisableEdit" }, null, null, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::PdfMergeOption), global::PdfMergeOption.Parser, new[]{ "MergeType", "Rows", "Cols", "FitWidth", "FitHeight" }, null, new[]{ typeof(global::PdfMergeOption.Types.MergeType) }, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::WaterMark), global::WaterMark.Parser, new[]{ "Type", "Content", "Size", "Opacity", "Angle", "Color", "Pos" }, null, new[]{ typeof(global::WaterMark.Types.Type), typeof(global::WaterMark.Types.Postion) }, null),
+                    new pbr::GeneratedClrTypeInfo(typeof(global::ConvertOption), global::ConvertOption.Parser, new[]{ "Inputs", "OutputPath", "TempFolder", "LogPath", "Operation", "WaterMark", "DestExtentions", "ImageQuality", "Lic", "Pdf2Office", "Office2Pdf", "Pdf2Pic", "Compress", "Pic2Pdf", "Split", "Encrypt", "PdfMerge", "ResultFile" }, new[]{ "Options" }, new[] { typeof(global::ConvertOption.Types.Operation) }, null)
                 }));
         }
         #endregion
@@ -142,7 +140,7 @@ namespace AsposeConverter
             // Index 0 works only while InputFile stays first in the descriptor's message list;
             // reordering the schema or the type info list would make this return another message's
             // descriptor.
-            get { return global::AsposeConverter.ConverterReflection.Descriptor.MessageTypes[0]; }
+            get { return global::ConverterReflection.Descriptor.MessageTypes[0]; }
         }
 
         /// <summary>
@@ -356,7 +354,7 @@ namespace AsposeConverter
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         public static pbr::MessageDescriptor Descriptor {
             // Index 1 depends on this message staying second in the descriptor's message list.
-            get { return global::AsposeConverter.ConverterReflection.Descriptor.MessageTypes[1]; }
+            get { return global::ConverterReflection.Descriptor.MessageTypes[1]; }
         }
 
         pbr::MessageDescriptor pb::IMessage.Descriptor {
@@ -518,7 +516,7 @@ namespace AsposeConverter
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         public static pbr::MessageDescriptor Descriptor {
             // Index 2 depends on this message staying third in the descriptor's message list.
-            get { return global::AsposeConverter.ConverterReflection.Descriptor.MessageTypes[2]; }
+            get { return global::ConverterReflection.Descriptor.MessageTypes[2]; }
         }
 
         pbr::MessageDescriptor pb::IMessage.Descriptor {
@@ -756,5 +754,4 @@ namespace AsposeConverter
     }
 
 
-}
 #endregion

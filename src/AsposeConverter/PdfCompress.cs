@@ -11,10 +11,6 @@ using System.Runtime.InteropServices;
 
 using Aspose.Pdf;
 
-using Word = Microsoft.Office.Interop.Word;
-using Excel = Microsoft.Office.Interop.Excel;
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
-
 using Aspose.Pdf.Optimization;
 using Aspose.Pdf.Annotations;
 using Aspose.Pdf.Forms;
@@ -93,7 +89,7 @@ namespace AsposeConverter
         /// loop.
         /// </summary>
         static PdfCompress.FakeStatus st = PdfCompress.FakeStatus.PauseFake;
-        public string PdfCompressImplement(Aspose.Pdf.Document doc, AsposeConverter.CompressType pdfCompressType, int imgQuality, string outputPath)
+        public string PdfCompressImplement(Aspose.Pdf.Document doc, CompressType pdfCompressType, int imgQuality, string outputPath)
         {
             string ret = "";
 
@@ -112,9 +108,9 @@ namespace AsposeConverter
             oo.ImageCompressionOptions.ResizeImages = true;
             //单文件压缩时不能删除annotation或者form
 
-            if (pdfCompressType == CompressType.Normal)
+            if (pdfCompressType == CompressType.Default)
             {
-                // Normal caps quality at 60. MaxResolution is twice the quality, so a request of
+                // Default caps quality at 60. MaxResolution is twice the quality, so a request of
                 // 80 becomes quality 60 at resolution 120.
                 if (imgQuality > 60)
                     imgQuality = 60;

@@ -48,7 +48,7 @@ namespace AsposeConverter
                 // 获取输出路径下面最大的文件长度
                 string strFileName = ConverterHelper.CheckFileNameLength(sf.m_strOutputFilePath, filename);
 
-                if (SplitType.SplitByPages == sf.m_option.Split.SplitType)
+                if (SplitType.SplitByPageCount == sf.m_option.Split.SplitType)
                 {
                     // 按页面数目拆分
                     uint nPerPage = sf.m_option.Split.PerPages;
@@ -497,7 +497,7 @@ namespace AsposeConverter
                         ConverterHelper.AddImgWaterMark(doc, strWaterMarkPath);
                 }
 
-                string imgQuality = sf.m_option.Pic2Pdf.Compress;
+                CompressType imgQuality = sf.m_option.Pic2Pdf.Compress;
                 // The compressor also saves to the output path, and any text it returns is treated
                 // as an error.
                 string strTip = new PdfCompress().PdfCompressImplement(doc, imgQuality, Convert.ToInt32(sf.m_option.ImageQuality), sf.m_strOutputFilePath);
@@ -803,7 +803,7 @@ namespace AsposeConverter
 
                 int nPageCount = doc.Pages.Count;
 
-                if (WaterMark.Types.Type.Word == sf.m_option.WaterMark.Type)
+                if (WaterMark.Types.Type.Char == sf.m_option.WaterMark.Type)
                 {
                     // 文本水印
                     int default_text_font_size = 120;

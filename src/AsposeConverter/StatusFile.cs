@@ -76,7 +76,7 @@ namespace AsposeConverter
         /// e.g. 3 of 4 in a 40 stage after 50 gives 80. Passing updatePrePercent closes the stage
         /// at its full share.
         /// </summary>
-        public void SetPercent(int idx, int idxCounts, int itemPercent, bool updatePrePercent = false)
+        public void SetPercent(int idx, int idxCounts, int itemPercent, bool updatePrePercent = true)
         {
             m_lfPercent = itemPercent * (idx / (double)idxCounts) + m_lfPrePercent;
             if (updatePrePercent)

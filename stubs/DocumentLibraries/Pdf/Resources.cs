@@ -1,0 +1,66 @@
+// Stand-in for Aspose.Pdf's page resources and images: the images a loaded page draws (read
+// through PdfPig) and the images added to a page, which Contents' Do operator draws.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Aspose.Pdf
+{
+    public class Resources
+    {
+        public Resources(Page page) { Images = new XImageCollection(page); }
+        public XImageCollection Images { get; }
+    }
+
+    public partial class XImageCollection
+    {
+        readonly Page page;
+        /// <summary>Images added through Add, not yet drawn; Do draws them by name.</summary>
+        internal readonly List<XImage> Added = new List<XImage>();
+
+        internal XImageCollection(Page page) { this.page = page; }
+
+        /// <summary>The images the page draws as it was loaded, in drawing order.</summary>
+        List<XImage> Loaded() { throw new NotImplementedException(); }
+
+        public int Count { get { return Loaded().Count + Added.Count; } }
+
+        /// <summary>Images are numbered from 1; added images follow the loaded ones.</summary>
+        public XImage this[int index]
+        {
+            get
+            {
+                List<XImage> loaded = Loaded();
+                if (index >= 1 && index <= loaded.Count) return loaded[index - 1];
+                if (index > loaded.Count && index <= loaded.Count + Added.Count) return Added[index - loaded.Count - 1];
+                throw new IndexOutOfRangeException("image " + index);
+            }
+        }
+
+        public void Add(Stream image)
+        {
+            var ms = new MemoryStream();
+            image.Position = 0;
+            image.CopyTo(ms);
+            Added.Add(new XImage("ImgAdded" + (Added.Count + 1), ms.ToArray()));
+        }
+    }
+
+    public partial class XImage
+    {
+        /// <summary>The encoded picture (PNG, JPEG or any format System.Drawing reads).</summary>
+        internal readonly byte[] Data;
+
+        internal XImage(string name, byte[] data) { Name = name; Data = data; }
+
+        public string Name { get; }
+
+        public void Save(Stream stream, System.Drawing.Imaging.ImageFormat format) { throw new NotImplementedException(); }
+    }
+
+    public partial class Page
+    {
+        Resources resources;
+        public Resources Resources { get { return resources ?? (resources = new Resources(this)); } }
+    }
+}
