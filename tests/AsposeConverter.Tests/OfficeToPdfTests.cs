@@ -1,0 +1,129 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Text;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using Xunit;
+using A = DocumentFormat.OpenXml.Drawing;
+using P = DocumentFormat.OpenXml.Presentation;
+using S = DocumentFormat.OpenXml.Spreadsheet;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+
+namespace AsposeConverter.Tests
+{
+    /// <summary>FileToPdf of Word, Excel and PowerPoint files, and the Word path of compression.</summary>
+    public class OfficeToPdfTests
+    {
+        static RunResult FileToPdf(string dir, string input, string output, Office2PdfOption option = null)
+        {
+            var task = TaskRunner.Task(dir, ConvertOption.Types.Operation.FileToPdf, input, output);
+            task.Office2Pdf = option ?? new Office2PdfOption();
+            return TaskRunner.Run(task);
+        }
+
+        [Fact]
+        public void AWordFileBecomesItsParagraphsInOrderAndAnotherKindIsAnError()
+        {
+            string dir = TaskRunner.NewDir("docx");
+            string input = Path.Combine(dir, "in.docx");
+            using (var doc = WordprocessingDocument.Create(input, WordprocessingDocumentType.Document))
+            {
+                var body = new W.Body(
+                    new W.Paragraph(new W.Run(new W.Text("First paragraph"))),
+                    new W.Paragraph(new W.Run(new W.Text("Second paragraph"))),
+                    new W.Paragraph(new W.Run(new W.Break { Type = W.BreakValues.Page }, new W.Text("Third paragraph"))));
+                doc.AddMainDocumentPart().Document = new W.Document(body);
+            }
+            string output = Path.Combine(dir, "out.pdf");
+            TaskRunner.AssertDone(FileToPdf(dir, input, output));
+            Assert.Equal(new[] { "First paragraphSecond paragraph", "Third paragraph" }, TaskRunner.PdfPageTexts(output));
+
+            string other = Path.Combine(dir, "in.xyz");
+            File.Copy(input, other);
+            var r = FileToPdf(dir, other, Path.Combine(dir, "other.pdf"));
+            Assert.Equal(0, r.ExitCode);
+            Assert.Contains("format .xyz is not support", r.Error);
+            Assert.False(File.Exists(Path.Combine(dir, "other.pdf")));
+        }
+
+        [Fact]
+        public void AnExcelFileGivesOnePagePerSheetWithItsValues()
+        {
+            string dir = TaskRunner.NewDir("xlsx");
+            string input = Path.Combine(dir, "in.xlsx");
+            using (var doc = SpreadsheetDocument.Create(input, SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart book = doc.AddWorkbookPart();
+                book.Workbook = new S.Workbook(new S.Sheets());
+                var strings = book.AddNewPart<SharedStringTablePart>();
+                strings.SharedStringTable = new S.SharedStringTable(new S.SharedStringItem(new S.Text("shared text")));
+                // Sheet 1 has more rows than an A4 page holds; one page per sheet keeps them together.
+                var rows1 = Enumerable.Range(1, 60).Select(i => new S.Row(
+                    new S.Cell { CellReference = "A" + i, CellValue = new S.CellValue("row" + i), DataType = S.CellValues.String },
+                    new S.Cell { CellReference = "B" + i, CellValue = new S.CellValue(i * 10) }) { RowIndex = (uint)i });
+                var rows2 = new[] { new S.Row(
+                    new S.Cell { CellReference = "A1", CellValue = new S.CellValue(0), DataType = S.CellValues.SharedString },
+                    new S.Cell { CellReference = "C1", CellValue = new S.CellValue("3.5") }) { RowIndex = 1 } };
+                uint id = 1;
+                foreach (var rows in new[] { rows1.ToArray(), rows2 })
+                {
+                    var sheet = book.AddNewPart<WorksheetPart>();
+                    sheet.Worksheet = new S.Worksheet(new S.SheetData(rows));
+                    book.Workbook.Sheets.Append(new S.Sheet { Id = book.GetIdOfPart(sheet), SheetId = id, Name = "Sheet" + id++ });
+                }
+            }
+            string output = Path.Combine(dir, "out.pdf");
+            TaskRunner.AssertDone(FileToPdf(dir, input, output, new Office2PdfOption { ExcelOnePagePerSheet = true }));
+            string[] pages = TaskRunner.PdfPageTexts(output);
+            Assert.Equal(2, pages.Length);
+            Assert.Contains("row1" + "10", pages[0]);
+            Assert.Contains("row60" + "600", pages[0]);
+            Assert.Equal("shared text3.5", pages[1]);
+        }
+
+        [Fact]
+        public void APowerPointFileGivesAPagePerSlideAtTheSlideSize()
+        {
+            string dir = TaskRunner.NewDir("pptx");
+            string input = Path.Combine(dir, "in.pptx");
+            using (var doc = PresentationDocument.Create(input, PresentationDocumentType.Presentation))
+            {
+                PresentationPart part = doc.AddPresentationPart();
+                part.Presentation = new P.Presentation(new P.SlideIdList(),
+                    new P.SlideSize { Cx = 9144000, Cy = 5143500 }, new P.NotesSize { Cx = 6858000, Cy = 9144000 });
+                uint id = 256;
+                foreach (string text in new[] { "Slide one text", "Slide two text" })
+                {
+                    var slide = part.AddNewPart<SlidePart>();
+                    var shape = new P.Shape(
+                        new P.NonVisualShapeProperties(new P.NonVisualDrawingProperties { Id = 2, Name = "Text" },
+                            new P.NonVisualShapeDrawingProperties(new A.ShapeLocks { NoGrouping = true }), new P.ApplicationNonVisualDrawingProperties()),
+                        new P.ShapeProperties(new A.Transform2D(new A.Offset { X = 914400, Y = 914400 }, new A.Extents { Cx = 5486400, Cy = 914400 })),
+                        new P.TextBody(new A.BodyProperties(), new A.Paragraph(new A.Run(new A.RunProperties { FontSize = 2400 }, new A.Text(text)))));
+                    slide.Slide = new P.Slide(new P.CommonSlideData(new P.ShapeTree(
+                        new P.NonVisualGroupShapeProperties(new P.NonVisualDrawingProperties { Id = 1, Name = "" },
+                            new P.NonVisualGroupShapeDrawingProperties(), new P.ApplicationNonVisualDrawingProperties()),
+                        new P.GroupShapeProperties(), shape)));
+                    part.Presentation.SlideIdList.Append(new P.SlideId { Id = id++, RelationshipId = part.GetIdOfPart(slide) });
+                }
+            }
+            string output = Path.Combine(dir, "out.pdf");
+            TaskRunner.AssertDone(FileToPdf(dir, input, output));
+            Assert.Equal(new[] { "Slide one text", "Slide two text" }, TaskRunner.PdfPageTexts(output));
+            using (var pdf = UglyToad.PdfPig.PdfDocument.Open(output))
+            {
+                foreach (var page in pdf.GetPages())
+                {
+                    Assert.Equal(720, page.Width, 1);
+                    Assert.Equal(405, page.Height, 1);
+                    // The text box starts an inch from the slide's left and top.
+                    Assert.InRange(page.Letters[0].BoundingBox.Left, 72, 82);
+                    Assert.InRange(page.Letters[0].BoundingBox.Top, 405 - 100, 405 - 72);
+                }
+            }
+        }
+    }
+}
