@@ -54,7 +54,8 @@ namespace Aspose.Words
                     if (!first && props?.PageBreakBefore != null && (props.PageBreakBefore.Val == null || props.PageBreakBefore.Val.Value)) newPage();
                     first = false;
                     string text = "";
-                    foreach (OpenXmlElement el in para.Descendants())
+                    // A text box's paragraphs inside this one come on their own.
+                    foreach (OpenXmlElement el in para.Descendants().Where(e => e.Ancestors<W.Paragraph>().First() == para))
                     {
                         if (el is W.Text t) text += t.Text;
                         else if (el is W.TabChar) text += "    ";
