@@ -362,7 +362,7 @@ namespace AsposeConverter
 
                 string compressNormalPath = Path.Combine(tempPath, "compressNormal.pdf");
 
-                long fileSize = Convert.ToInt64(0);
+                long fileSize = Convert.ToInt64(sf.m_option.Compress.DestFileSize);
                 sf.SetPercent(1, 1, 20, true);
 
                 List<string> compressPaths = new List<string>();//记录备选压缩路径列表
