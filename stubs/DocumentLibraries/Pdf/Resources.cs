@@ -17,11 +17,28 @@ namespace Aspose.Pdf
         readonly Page page;
         /// <summary>Images added through Add, not yet drawn; Do draws them by name.</summary>
         internal readonly List<XImage> Added = new List<XImage>();
+        List<XImage> loaded;
+        int loadedVersion = -1;
 
         internal XImageCollection(Page page) { this.page = page; }
 
         /// <summary>The images the page draws as it was loaded, in drawing order.</summary>
-        List<XImage> Loaded() { throw new NotImplementedException(); }
+        List<XImage> Loaded()
+        {
+            if (loaded == null || loadedVersion != page.Document.Version)
+            {
+                loaded = new List<XImage>();
+                // PdfPig gives a PNG of the image's own pixels where it can decode them; a JPEG
+                // (DCT) image's raw bytes are the picture itself.
+                foreach (UglyToad.PdfPig.Content.IPdfImage image in page.Document.Pig().GetPage(page.Number).GetImages())
+                {
+                    byte[] png;
+                    loaded.Add(new XImage("ImgLoaded" + (loaded.Count + 1), image.TryGetPng(out png) ? png : image.RawMemory.ToArray()));
+                }
+                loadedVersion = page.Document.Version;
+            }
+            return loaded;
+        }
 
         public int Count { get { return Loaded().Count + Added.Count; } }
 
@@ -55,7 +72,11 @@ namespace Aspose.Pdf
 
         public string Name { get; }
 
-        public void Save(Stream stream, System.Drawing.Imaging.ImageFormat format) { throw new NotImplementedException(); }
+        public void Save(Stream stream, System.Drawing.Imaging.ImageFormat format)
+        {
+            using (var image = System.Drawing.Image.FromStream(new MemoryStream(Data)))
+                image.Save(stream, format);
+        }
     }
 
     public partial class Page

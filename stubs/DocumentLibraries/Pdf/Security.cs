@@ -21,12 +21,58 @@ namespace Aspose.Pdf
 
     public partial class Document
     {
-        public int Permissions { get { throw new NotImplementedException(); } }
+        const Aspose.Pdf.Permissions AllPermissions = (Aspose.Pdf.Permissions)0xF3C;
 
-        public void Encrypt(string userPassword, string ownerPassword, Permissions permissions, CryptoAlgorithm cryptoAlgorithm) { throw new NotImplementedException(); }
+        /// <summary>The /P flags of an encrypted document; an unencrypted one permits everything.</summary>
+        public int Permissions
+        {
+            get
+            {
+                var handler = Pdf.SecurityHandler.Elements;
+                if (!handler.ContainsKey("/Filter"))
+                    return (int)AllPermissions;
+                return handler.GetInteger("/P") & (int)AllPermissions;
+            }
+        }
 
-        public void ChangePasswords(string ownerPassword, string newUserPassword, string newOwnerPassword) { throw new NotImplementedException(); }
+        public void Encrypt(string userPassword, string ownerPassword, Permissions permissions, CryptoAlgorithm cryptoAlgorithm)
+        {
+            var settings = Pdf.SecuritySettings;
+            settings.UserPassword = userPassword;
+            settings.OwnerPassword = ownerPassword;
+            settings.PermitPrint = (permissions & Aspose.Pdf.Permissions.PrintDocument) != 0;
+            settings.PermitModifyDocument = (permissions & Aspose.Pdf.Permissions.ModifyContent) != 0;
+            settings.PermitExtractContent = (permissions & Aspose.Pdf.Permissions.ExtractContent) != 0;
+            settings.PermitAnnotations = (permissions & Aspose.Pdf.Permissions.ModifyTextAnnotations) != 0;
+            settings.PermitFormsFill = (permissions & Aspose.Pdf.Permissions.FillForm) != 0;
+            settings.PermitAssembleDocument = (permissions & Aspose.Pdf.Permissions.AssembleDocument) != 0;
+            settings.PermitFullQualityPrint = (permissions & Aspose.Pdf.Permissions.PrintingQuality) != 0;
+            switch (cryptoAlgorithm)
+            {
+                case CryptoAlgorithm.RC4x40: Pdf.SecurityHandler.SetEncryptionToV1(); break;
+                case CryptoAlgorithm.RC4x128: Pdf.SecurityHandler.SetEncryptionToV2With128Bits(); break;
+                case CryptoAlgorithm.AESx128: Pdf.SecurityHandler.SetEncryptionToV4UsingAES(true); break;
+                case CryptoAlgorithm.AESx256: Pdf.SecurityHandler.SetEncryptionToV5(true); break;
+            }
+            // Later copies are reopened for changes, which takes the owner password.
+            Password = string.IsNullOrEmpty(ownerPassword) ? userPassword : ownerPassword;
+            Touch();
+        }
 
-        public void Decrypt() { throw new NotImplementedException(); }
+        /// <summary>New passwords; the encryption and permissions the document has are kept.</summary>
+        public void ChangePasswords(string ownerPassword, string newUserPassword, string newOwnerPassword)
+        {
+            Pdf.SecuritySettings.UserPassword = newUserPassword;
+            Pdf.SecuritySettings.OwnerPassword = newOwnerPassword;
+            Password = string.IsNullOrEmpty(newOwnerPassword) ? newUserPassword : newOwnerPassword;
+            Touch();
+        }
+
+        public void Decrypt()
+        {
+            Pdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
+            Password = null;
+            Touch();
+        }
     }
 }

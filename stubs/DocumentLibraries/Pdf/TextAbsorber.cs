@@ -1,5 +1,8 @@
 // Stand-in for Aspose.Pdf's TextAbsorber: a page's text in reading order, read through PdfPig.
-using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UglyToad.PdfPig.Content;
 
 namespace Aspose.Pdf.Text
 {
@@ -14,7 +17,31 @@ namespace Aspose.Pdf.Text
     {
         public TextExtractionOptions ExtractionOptions { get; set; }
         public string Text { get; private set; } = "";
-        public void Visit(Aspose.Pdf.Page page) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// The page's words in lines by their baseline, lines from the top down, words from left to
+        /// right; each line ends with "\r\n".
+        /// </summary>
+        public void Visit(Aspose.Pdf.Page page)
+        {
+            List<Word> words = page.Document.Pig().GetPage(page.Number).GetWords()
+                .OrderByDescending(Baseline).ToList();
+            var text = new StringBuilder();
+            int first = 0;
+            while (first < words.Count)
+            {
+                double top = Baseline(words[first]), tolerance = words[first].BoundingBox.Height / 2;
+                int next = first + 1;
+                while (next < words.Count && top - Baseline(words[next]) <= tolerance)
+                    next++;
+                IEnumerable<Word> line = words.Skip(first).Take(next - first).OrderBy(w => w.BoundingBox.Left);
+                text.Append(string.Join(" ", line.Select(w => w.Text))).Append("\r\n");
+                first = next;
+            }
+            Text = text.ToString();
+        }
+
+        static double Baseline(Word word) { return word.Letters[0].StartBaseLine.Y; }
     }
 }
 
