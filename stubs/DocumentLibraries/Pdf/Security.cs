@@ -21,6 +21,7 @@ namespace Aspose.Pdf
 
     public partial class Document
     {
+        /// <summary>Every flag of the Permissions enum.</summary>
         const Aspose.Pdf.Permissions AllPermissions = (Aspose.Pdf.Permissions)0xF3C;
 
         /// <summary>The /P flags of an encrypted document; an unencrypted one permits everything.</summary>
@@ -59,7 +60,10 @@ namespace Aspose.Pdf
             Touch();
         }
 
-        /// <summary>New passwords; the encryption and permissions the document has are kept.</summary>
+        /// <summary>
+        /// New passwords; the encryption and permissions the document has are kept. PDFsharp has
+        /// already checked the owner password, as it opens a protected document for changes only with it.
+        /// </summary>
         public void ChangePasswords(string ownerPassword, string newUserPassword, string newOwnerPassword)
         {
             Pdf.SecuritySettings.UserPassword = newUserPassword;
