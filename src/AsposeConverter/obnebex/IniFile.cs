@@ -70,11 +70,14 @@ namespace AsposeConverter.obnebex
                             lines.Insert(end, line);
                         }
                     }
-                    using (var fs = new FileStream(m_strFile, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
-                    {
-                        byte[] data = new UTF8Encoding(false).GetBytes(string.Join("\r\n", lines) + "\r\n");
-                        fs.Write(data, 0, data.Length);
-                    }
+                    // Written beside the file and renamed over it, so a reader never meets it
+                    // half written.
+                    string tmp = m_strFile + "." + Guid.NewGuid().ToString("N") + ".tmp";
+                    File.WriteAllText(tmp, string.Join("\r\n", lines) + "\r\n", new UTF8Encoding(false));
+                    if (File.Exists(m_strFile))
+                        File.Replace(tmp, m_strFile, null);
+                    else
+                        File.Move(tmp, m_strFile);
                     return;
                 }
                 catch (IOException)
