@@ -60,12 +60,13 @@ namespace AsposeConverter.Tests
         public void PdfToPicDrawsTheSelectedPagesInEachFormat()
         {
             string input = TaskRunner.MakePdf(Path.Combine(TaskRunner.NewDir("pic_in"), "in.pdf"), Texts);
-            string[] Pic(string ext, uint quality = 0)
+            string[] Pic(string ext, uint quality = 0, string watermark = "")
             {
                 var r = Run("pic_" + ext, Op.PdfToPic, input, t =>
                 {
                     t.DestExtentions = ext;
                     t.ImageQuality = quality;
+                    t.WaterMark.Content = watermark;
                     t.Pdf2Pic = new Pdf2PicOption { Resolution = 72 };
                 }, out string dir, "1,3");
                 TaskRunner.AssertDone(r);
@@ -80,6 +81,15 @@ namespace AsposeConverter.Tests
                 Assert.InRange(Dark(b, 70, 58, 160, 76), 100, 2000);
                 Assert.Equal(0, Dark(b, 0, 80, 612, 792) + Dark(b, 170, 0, 612, 80));
             }
+            // A watermark picture is stamped in the middle of each page picture.
+            string mark = Path.Combine(Path.GetDirectoryName(input), "mark.png");
+            using (var b = new Bitmap(100, 100))
+            {
+                using (var g = Graphics.FromImage(b)) g.Clear(Color.Red);
+                b.Save(mark, ImageFormat.Png);
+            }
+            foreach (string file in Pic("png", 0, mark))
+                using (var b = new Bitmap(file)) Assert.Equal(Color.Red.ToArgb(), b.GetPixel(306, 396).ToArgb());
             Assert.True(new FileInfo(Pic("jpg", 10)[0]).Length < new FileInfo(Pic("jpg", 95)[0]).Length);
             foreach (string ext in new[] { "bmp", "gif" })
                 foreach (string file in Pic(ext))
@@ -115,7 +125,7 @@ namespace AsposeConverter.Tests
             }
         }
 
-        [Fact(Skip = "needs Resources.Images.Loaded (issue 3)")]
+        [Fact]
         public void PdfEncryptWithDisableEditMakesEveryPageAPicture()
         {
             string input = TaskRunner.MakePdf(Path.Combine(TaskRunner.NewDir("noedit_in"), "in.pdf"), Texts.Take(2).ToArray());
@@ -131,7 +141,7 @@ namespace AsposeConverter.Tests
             }
         }
 
-        [Fact(Skip = "needs Resources.Images.Loaded (issue 3)")]
+        [Fact]
         public void PdfPicMergeMakesAPagePerPictureAndFrame()
         {
             string dir = TaskRunner.NewDir("merge_in");
