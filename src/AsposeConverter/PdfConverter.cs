@@ -68,7 +68,7 @@ namespace AsposeConverter
                         else { m_sf.SetPercent(1, 1, 20, true); Pdf2Img(); }
                         m_sf.WriteLogFile("Pdf2Img Succeed!");
                     }
-                    else { m_sf.m_strErrorInfo = "Pdf2Img failed. format " + m_sf.m_strSubFormat + " is not support!"; m_sf.WriteLogFile("Pdf2Img failed. format " + m_sf.m_strSubFormat + " is not support!"); }
+                    else { m_sf.m_strErrorInfo = "Pdf2Img failed. format " + m_sf.m_strSubFormat + " is not support!"; m_sf.WriteLogFile("Pdf2Img failed. format " + m_sf.m_strSubFormat + " is not support!"); m_sf.WriteStatusFile(); }
                     return;
                 case ConvertOption.Types.Operation.PdfToTxt:
                     m_sf.SetPercent(1, 1, 20, true); Pdf2Txt();
@@ -300,7 +300,7 @@ namespace AsposeConverter
             //--------------------------------------
             for (int i = startpage; i <= endpage; i++)
             {
-                string targetFilepath = m_tempPath + "\\" + Convert.ToString(i) + "." + extname;
+                string targetFilepath = System.IO.Path.Combine(m_tempPath, Convert.ToString(i) + "." + extname);
                 try
                 {
                     using (FileStream file = new FileStream(targetFilepath, FileMode.Create))
@@ -355,7 +355,7 @@ namespace AsposeConverter
             // overlap or leave gaps.
             for (int i = startpage; i <= endpage; i++)
             {
-                string targetFilepath = m_tempPath + "\\" + Convert.ToString(i) + "." + extname;
+                string targetFilepath = System.IO.Path.Combine(m_tempPath, Convert.ToString(i) + "." + extname);
                 // Pages whose render failed or produced an empty file are skipped in both passes,
                 // so they leave no gap in the long image.
                 if (System.IO.File.Exists(targetFilepath) && new System.IO.FileInfo(targetFilepath).Length > 0)
@@ -386,7 +386,7 @@ namespace AsposeConverter
             int newimg_position = 0;
             for (int i = startpage; i <= endpage; i++)
             {
-                string targetFilepath = m_tempPath + "\\" + Convert.ToString(i) + "." + extname;
+                string targetFilepath = System.IO.Path.Combine(m_tempPath, Convert.ToString(i) + "." + extname);
                 if (System.IO.File.Exists(targetFilepath) && new System.IO.FileInfo(targetFilepath).Length > 0)
                 {
                     System.Drawing.Image newimg = System.Drawing.Image.FromFile(targetFilepath);

@@ -99,7 +99,7 @@ namespace AsposeConverter.Tests
             using (var b = new Bitmap(tif[0])) Assert.Equal(2, b.GetFrameCount(FrameDimension.Page));
         }
 
-        [Fact(Skip = "PdfConverter.Pdf2Others sets this error but never writes the result file")]
+        [Fact]
         public void PdfToPicReportsAnUnsupportedFormat()
         {
             string input = TaskRunner.MakePdf(Path.Combine(TaskRunner.NewDir("abc_in"), "in.pdf"), Texts);
@@ -107,7 +107,7 @@ namespace AsposeConverter.Tests
             Assert.Equal("Pdf2Img failed. format abc is not support!", r.Error);
         }
 
-        [Fact(Skip = "Pdf2LongImg reads its page pictures by backslash paths, which Image.FromFile (libgdiplus) does not map")]
+        [Fact]
         public void PdfToLongPicStacksUpToMaxPagePages()
         {
             string input = TaskRunner.MakePdf(Path.Combine(TaskRunner.NewDir("long_in"), "in.pdf"), Texts);
