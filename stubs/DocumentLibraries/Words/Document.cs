@@ -4,7 +4,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Aspose.Words
 {
@@ -23,7 +26,12 @@ namespace Aspose.Words
         internal MemoryStream Stream;
         internal WordprocessingDocument Package;
 
-        public Document() { throw new NotImplementedException(); }
+        public Document()
+        {
+            Stream = new MemoryStream();
+            Package = WordprocessingDocument.Create(Stream, WordprocessingDocumentType.Document);
+            Package.AddMainDocumentPart().Document = new W.Document(new W.Body());
+        }
 
         public Document(string fileName)
         {
@@ -34,13 +42,44 @@ namespace Aspose.Words
             Package = WordprocessingDocument.Open(Stream, true);
         }
 
-        public void AppendDocument(Document srcDoc, ImportFormatMode importFormatMode) { throw new NotImplementedException(); }
+        internal W.Body Body { get { return Package.MainDocumentPart.Document.Body; } }
 
-        public NodeCollection GetChildNodes(NodeType nodeType, bool isDeep) { throw new NotImplementedException(); }
+        /// <summary>A paragraph of one run at the end, starting a new page when asked.</summary>
+        internal void AddParagraph(string text, bool pageBreakBefore)
+        {
+            var p = new W.Paragraph();
+            if (pageBreakBefore) p.ParagraphProperties = new W.ParagraphProperties(new W.PageBreakBefore());
+            p.AppendChild(new W.Run(new W.Text(text) { Space = SpaceProcessingModeValues.Preserve }));
+            Body.InsertBefore(p, Body.GetFirstChild<W.SectionProperties>());
+        }
 
-        public SectionCollection Sections { get { throw new NotImplementedException(); } }
+        /// <summary>The source's body follows on a new page (its text only: parts such as images are not carried over).</summary>
+        public void AppendDocument(Document srcDoc, ImportFormatMode importFormatMode)
+        {
+            bool first = true;
+            foreach (var e in srcDoc.Body.ChildElements.Where(e => !(e is W.SectionProperties)))
+            {
+                var copy = e.CloneNode(true);
+                if (first && copy is W.Paragraph p) new Paragraph(p).ParagraphFormat.PageBreakBefore = true;
+                first = false;
+                Body.InsertBefore(copy, Body.GetFirstChild<W.SectionProperties>());
+            }
+        }
 
-        public Section LastSection { get { throw new NotImplementedException(); } }
+        public NodeCollection GetChildNodes(NodeType nodeType, bool isDeep)
+        {
+            IEnumerable<W.Paragraph> paragraphs = isDeep ? Body.Descendants<W.Paragraph>() : Body.Elements<W.Paragraph>();
+            switch (nodeType)
+            {
+                case NodeType.Paragraph: return new NodeCollection(paragraphs.Select(p => new Paragraph(p)).ToList());
+                case NodeType.Run: return new NodeCollection(paragraphs.SelectMany(p => new Paragraph(p).Runs).ToList());
+                default: return new NodeCollection(Enumerable.Range(0, Sections.Count).Select(i => Sections[i]).ToList());
+            }
+        }
+
+        public SectionCollection Sections { get { return new SectionCollection(this); } }
+
+        public Section LastSection { get { var s = Sections; return s[s.Count - 1]; } }
 
         public void Save(string fileName, Aspose.Words.Saving.SaveOptions saveOptions)
         {
@@ -51,40 +90,116 @@ namespace Aspose.Words
         }
 
         /// <summary>Writes the Open XML package to the file (for .docx and .doc alike).</summary>
-        void SavePackage(string fileName) { throw new NotImplementedException(); }
+        void SavePackage(string fileName)
+        {
+            Package.Save();
+            File.WriteAllBytes(fileName, Stream.ToArray());
+        }
     }
 
     public class NodeCollection : IEnumerable
     {
-        public IEnumerator GetEnumerator() { throw new NotImplementedException(); }
+        readonly IList nodes;
+        internal NodeCollection(IList nodes) { this.nodes = nodes; }
+        public IEnumerator GetEnumerator() { return nodes.GetEnumerator(); }
     }
 
     public class ParagraphFormat
     {
-        public bool PageBreakBefore { get; set; }
+        readonly W.Paragraph p;
+        internal ParagraphFormat(W.Paragraph p) { this.p = p; }
+
+        public bool PageBreakBefore
+        {
+            get { var b = p.ParagraphProperties?.PageBreakBefore; return b != null && (b.Val == null || b.Val.Value); }
+            set
+            {
+                p.ParagraphProperties?.PageBreakBefore?.Remove();
+                if (value) (p.ParagraphProperties ?? (p.ParagraphProperties = new W.ParagraphProperties())).PageBreakBefore = new W.PageBreakBefore();
+            }
+        }
     }
 
     public class Paragraph
     {
-        public ParagraphFormat ParagraphFormat { get { throw new NotImplementedException(); } }
-        public IEnumerable<Run> Runs { get { throw new NotImplementedException(); } }
+        readonly W.Paragraph p;
+        internal Paragraph(W.Paragraph p) { this.p = p; }
+        public ParagraphFormat ParagraphFormat { get { return new ParagraphFormat(p); } }
+        public IEnumerable<Run> Runs { get { return p.Elements<W.Run>().Select(r => new Run(r)).ToList(); } }
     }
 
+    /// <summary>A run's text; a page break in it reads and writes as ControlChar.PageBreak.</summary>
     public class Run
     {
-        public string Text { get; set; }
+        readonly W.Run r;
+        internal Run(W.Run r) { this.r = r; }
+
+        public string Text
+        {
+            get
+            {
+                return string.Concat(r.ChildElements.Select(e => e is W.Text t ? t.Text
+                    : e is W.Break b && b.Type != null && b.Type.Value == W.BreakValues.Page ? ControlChar.PageBreak : ""));
+            }
+            set
+            {
+                foreach (var e in r.ChildElements.Where(e => e is W.Text || e is W.Break).ToList()) e.Remove();
+                string[] parts = value.Split(ControlChar.PageBreak[0]);
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    if (i > 0) r.AppendChild(new W.Break { Type = W.BreakValues.Page });
+                    r.AppendChild(new W.Text(parts[i]) { Space = SpaceProcessingModeValues.Preserve });
+                }
+            }
+        }
     }
 
+    /// <summary>
+    /// A section: the body elements up to and including the paragraph that carries its section
+    /// properties; the last section ends at the body's own section properties.
+    /// </summary>
     public class Section
     {
-        public void PrependContent(Section sourceSection) { throw new NotImplementedException(); }
-        public void Remove() { throw new NotImplementedException(); }
+        readonly Document doc;
+        internal readonly List<OpenXmlElement> Elements;
+        internal Section(Document doc, List<OpenXmlElement> elements) { this.doc = doc; Elements = elements; }
+
+        /// <summary>A copy of the source's content (its section properties left out) before this section's.</summary>
+        public void PrependContent(Section sourceSection)
+        {
+            OpenXmlElement before = Elements.FirstOrDefault() ?? doc.Body.GetFirstChild<W.SectionProperties>();
+            foreach (var e in sourceSection.Elements)
+            {
+                var copy = e.CloneNode(true);
+                foreach (var s in copy.Descendants<W.SectionProperties>().ToList()) s.Remove();
+                doc.Body.InsertBefore(copy, before);
+            }
+        }
+
+        public void Remove() { foreach (var e in Elements) e.Remove(); }
     }
 
     public class SectionCollection
     {
-        public int Count { get { throw new NotImplementedException(); } }
-        public Section this[int index] { get { throw new NotImplementedException(); } }
+        readonly List<Section> sections = new List<Section>();
+
+        internal SectionCollection(Document doc)
+        {
+            var current = new List<OpenXmlElement>();
+            foreach (var e in doc.Body.ChildElements.Where(e => !(e is W.SectionProperties)))
+            {
+                current.Add(e);
+                if (e is W.Paragraph p && p.ParagraphProperties?.SectionProperties != null)
+                {
+                    sections.Add(new Section(doc, current));
+                    current = new List<OpenXmlElement>();
+                }
+            }
+            sections.Add(new Section(doc, current));
+        }
+
+        public int Count { get { return sections.Count; } }
+        public Section this[int index] { get { return sections[index]; } }
     }
 }
 
