@@ -28,10 +28,7 @@ namespace Aspose.Cells
 
         public Workbook(string file)
         {
-            Stream = new MemoryStream();
-            byte[] data = File.ReadAllBytes(file);
-            Stream.Write(data, 0, data.Length);
-            Stream.Position = 0;
+            Stream = DocumentLibraries.Packages.Read(file);
             Package = SpreadsheetDocument.Open(Stream, true);
         }
 

@@ -58,10 +58,7 @@ namespace Aspose.Slides
 
         public Presentation(string file)
         {
-            Stream = new MemoryStream();
-            byte[] data = File.ReadAllBytes(file);
-            Stream.Write(data, 0, data.Length);
-            Stream.Position = 0;
+            Stream = DocumentLibraries.Packages.Read(file);
             Package = PresentationDocument.Open(Stream, true);
         }
 

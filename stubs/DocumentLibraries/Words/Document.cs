@@ -35,10 +35,7 @@ namespace Aspose.Words
 
         public Document(string fileName)
         {
-            Stream = new MemoryStream();
-            byte[] data = File.ReadAllBytes(fileName);
-            Stream.Write(data, 0, data.Length);
-            Stream.Position = 0;
+            Stream = DocumentLibraries.Packages.Read(fileName);
             Package = WordprocessingDocument.Open(Stream, true);
         }
 
