@@ -85,7 +85,7 @@ namespace AsposeConverter.Tests
         }
 
         [Fact]
-        public void APowerPointFileGivesAPagePerSlideAtTheSlideSize()
+        public void APowerPointFileGivesAPagePerSlideAtTheSlideSizeOrItsPicture()
         {
             string dir = TaskRunner.NewDir("pptx");
             string input = Path.Combine(dir, "in.pptx");
@@ -124,6 +124,83 @@ namespace AsposeConverter.Tests
                     Assert.InRange(page.Letters[0].BoundingBox.Top, 405 - 100, 405 - 72);
                 }
             }
+
+            // With image_mode the pages are pictures.
+            string pictures = Path.Combine(dir, "pictures.pdf");
+            TaskRunner.AssertDone(FileToPdf(dir, input, pictures, new Office2PdfOption { ImageMode = true }));
+            using (var pdf = UglyToad.PdfPig.PdfDocument.Open(pictures))
+            {
+                Assert.Equal(2, pdf.NumberOfPages);
+                Assert.All(pdf.GetPages(), page => { Assert.Empty(page.Letters); Assert.Single(page.GetImages()); });
+            }
+        }
+
+        [Fact]
+        public void CompressingAPdfThatOptimizingCannotShrinkGoesThroughWordAndKeepsTheText()
+        {
+            string dir = TaskRunner.NewDir("compressdoc");
+            string input = MakeTightPdf(Path.Combine(dir, "in.pdf"), "kept through Word");
+            string output = Path.Combine(dir, "out.pdf");
+            var task = TaskRunner.Task(dir, ConvertOption.Types.Operation.PdfCompress, input, output);
+            task.Compress = new CompressOption { Type = CompressType.Default };
+            task.ImageQuality = 100;
+            TaskRunner.AssertDone(TaskRunner.Run(task));
+            Assert.Equal(new[] { "kept through Word" }, TaskRunner.PdfPageTexts(output));
+            // The Word path lays the text out on A4 and leaves the picture out, which makes it the
+            // smallest candidate.
+            using (var pdf = UglyToad.PdfPig.PdfDocument.Open(output))
+                Assert.Equal(842, pdf.GetPage(1).Height, 0);
+            Assert.True(new FileInfo(output).Length < new FileInfo(input).Length);
+        }
+
+        /// <summary>
+        /// A 600 x 400 PDF written by hand without a spare byte: a line of text and a picture of
+        /// noise at 72 dpi, a JPEG at quality 20 that neither re-encoding at a higher quality nor
+        /// scaling down to the optimizer's resolution shrinks.
+        /// </summary>
+        static string MakeTightPdf(string path, string text)
+        {
+            byte[] jpeg;
+            var random = new Random(1);
+            using (var bmp = new Bitmap(600, 300))
+            {
+                for (int x = 0; x < 600; x++)
+                    for (int y = 0; y < 300; y++)
+                        bmp.SetPixel(x, y, Color.FromArgb(random.Next(256), random.Next(256), random.Next(256)));
+                var parameters = new EncoderParameters(1);
+                parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 20L);
+                var ms = new MemoryStream();
+                bmp.Save(ms, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), parameters);
+                jpeg = ms.ToArray();
+            }
+            string content = "q 600 0 0 300 0 0 cm /I Do Q BT /F 12 Tf 20 350 Td (" + text + ") Tj ET";
+            var objects = new[]
+            {
+                "<</Type/Catalog/Pages 2 0 R>>",
+                "<</Type/Pages/Kids[3 0 R]/Count 1>>",
+                "<</Type/Page/Parent 2 0 R/MediaBox[0 0 600 400]/Resources<</Font<</F 4 0 R>>/XObject<</I 5 0 R>>>>/Contents 6 0 R>>",
+                "<</Type/Font/Subtype/Type1/BaseFont/Helvetica>>",
+                "<</Type/XObject/Subtype/Image/Width 600/Height 300/ColorSpace/DeviceRGB/BitsPerComponent 8/Filter/DCTDecode/Length " + jpeg.Length + ">>stream\n\u0001\nendstream",
+                "<</Length " + content.Length + ">>stream\n" + content + "\nendstream",
+            };
+            var latin1 = Encoding.GetEncoding("ISO-8859-1");
+            var pdf = new MemoryStream();
+            Action<string> write = s => { byte[] b = latin1.GetBytes(s); pdf.Write(b, 0, b.Length); };
+            write("%PDF-1.4\n");
+            var offsets = new long[objects.Length];
+            for (int i = 0; i < objects.Length; i++)
+            {
+                offsets[i] = pdf.Position;
+                string[] parts = objects[i].Split('\u0001');
+                write((i + 1) + " 0 obj" + parts[0]);
+                if (parts.Length > 1) { pdf.Write(jpeg, 0, jpeg.Length); write(parts[1]); }
+                write("\nendobj\n");
+            }
+            long xref = pdf.Position;
+            write("xref\n0 " + (objects.Length + 1) + "\n0000000000 65535 f \n" + string.Concat(offsets.Select(o => o.ToString("D10") + " 00000 n \n")));
+            write("trailer<</Size " + (objects.Length + 1) + "/Root 1 0 R>>\nstartxref\n" + xref + "\n%%EOF\n");
+            File.WriteAllBytes(path, pdf.ToArray());
+            return path;
         }
     }
 }

@@ -55,16 +55,18 @@ namespace Aspose.Slides
                             }
                             P.TextBody body = ((P.Shape)shape).TextBody;
                             if (body == null) continue;
-                            double y = box.Y + 3.6;
+                            A.BodyProperties props = body.BodyProperties;
+                            double left = (props?.LeftInset?.Value ?? 91440) / emu, y = box.Y + (props?.TopInset?.Value ?? 45720) / emu;
+                            double width = props?.Wrap?.Value == A.TextWrappingValues.None ? double.MaxValue : Math.Max(1, box.Width - left - (props?.RightInset?.Value ?? 91440) / emu);
                             foreach (A.Paragraph para in body.Elements<A.Paragraph>())
                             {
                                 string text = string.Concat(para.Elements().Select(e => e is A.Break ? "\n" : e is A.Run || e is A.Field ? e.Descendants<A.Text>().FirstOrDefault()?.Text : ""));
                                 int? hundredths = para.Descendants<A.RunProperties>().Select(p => p.FontSize?.Value).FirstOrDefault(s => s != null)
                                     ?? para.Descendants<A.EndParagraphRunProperties>().Select(p => p.FontSize?.Value).FirstOrDefault();
                                 var font = new XFont("DejaVu Sans", (hundredths ?? 1800) / 100.0);
-                                foreach (string line in DocumentLibraries.PdfLayout.Wrap(gfx, text, font, Math.Max(1, box.Width - 14.4)))
+                                foreach (string line in DocumentLibraries.PdfLayout.Wrap(gfx, text, font, width))
                                 {
-                                    gfx.DrawString(line, font, XBrushes.Black, box.X + 7.2, y, XStringFormats.TopLeft);
+                                    gfx.DrawString(line, font, XBrushes.Black, box.X + left, y, XStringFormats.TopLeft);
                                     y += font.Size * 1.2;
                                 }
                             }
