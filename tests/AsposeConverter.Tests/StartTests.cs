@@ -16,6 +16,12 @@ namespace AsposeConverter.Tests
             var r = TaskRunner.Run(TaskRunner.Task(dir, ConvertOption.Types.Operation.PdfExtract, input, output, "1,3"));
             TaskRunner.AssertDone(r);
             Assert.Equal(new[] { "page one", "page three" }, TaskRunner.PdfPageTexts(output));
+
+            // Ranges are clipped to the document, pages keep the document's order, and text
+            // that names no page is passed over.
+            r = TaskRunner.Run(TaskRunner.Task(dir, ConvertOption.Types.Operation.PdfExtract, input, output, "3-9, x,1"));
+            TaskRunner.AssertDone(r);
+            Assert.Equal(new[] { "page one", "page three", "page four" }, TaskRunner.PdfPageTexts(output));
         }
 
         [Fact]
