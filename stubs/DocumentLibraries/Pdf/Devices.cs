@@ -169,9 +169,7 @@ namespace Aspose.Pdf.Devices
         /// <summary>The image as System.Drawing reads it (PNG from PdfPig, or the JPEG stream itself), or null.</summary>
         static Image Decode(UglyToad.PdfPig.Content.IPdfImage image)
         {
-            byte[] data;
-            if (!image.TryGetPng(out data)) data = image.RawBytes.ToArray();
-            try { return Image.FromStream(new MemoryStream(data)); }
+            try { return Image.FromStream(new MemoryStream(Aspose.Pdf.XImage.Picture(image))); }
             catch (ArgumentException) { return null; }
         }
     }

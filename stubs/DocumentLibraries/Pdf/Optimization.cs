@@ -192,8 +192,7 @@ namespace Aspose.Pdf
             for (int n = 1; n <= pig.NumberOfPages; n++)
                 foreach (var image in pig.GetPage(n).GetImages())
                 {
-                    byte[] raw = image.RawBytes.ToArray(), picture;
-                    if (!image.TryGetPng(out picture)) picture = raw;
+                    byte[] raw = image.RawBytes.ToArray(), picture = XImage.Picture(image);
                     string key = Key(raw);
                     double width = Math.Max(Math.Abs(image.Bounds.Width), placed.TryGetValue(key, out var seen) ? seen.Item1 : 0);
                     placed[key] = Tuple.Create(width, picture);

@@ -28,13 +28,8 @@ namespace Aspose.Pdf
             if (loaded == null || loadedVersion != page.Document.Version)
             {
                 loaded = new List<XImage>();
-                // PdfPig gives a PNG of the image's own pixels where it can decode them; a JPEG
-                // (DCT) image's raw bytes are the picture itself.
                 foreach (UglyToad.PdfPig.Content.IPdfImage image in page.Document.Pig().GetPage(page.Number).GetImages())
-                {
-                    byte[] png;
-                    loaded.Add(new XImage("ImgLoaded" + (loaded.Count + 1), image.TryGetPng(out png) ? png : image.RawMemory.ToArray()));
-                }
+                    loaded.Add(new XImage("ImgLoaded" + (loaded.Count + 1), XImage.Picture(image)));
                 loadedVersion = page.Document.Version;
             }
             return loaded;
@@ -69,6 +64,16 @@ namespace Aspose.Pdf
         internal readonly byte[] Data;
 
         internal XImage(string name, byte[] data) { Name = name; Data = data; }
+
+        /// <summary>
+        /// A PDF image as an encoded picture: PdfPig's PNG of its own pixels where it can decode
+        /// them; a JPEG (DCT) image's raw bytes are the picture itself.
+        /// </summary>
+        internal static byte[] Picture(UglyToad.PdfPig.Content.IPdfImage image)
+        {
+            byte[] png;
+            return image.TryGetPng(out png) ? png : image.RawBytes.ToArray();
+        }
 
         public string Name { get; }
 
