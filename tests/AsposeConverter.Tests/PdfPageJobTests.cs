@@ -180,7 +180,7 @@ namespace AsposeConverter.Tests
         public void PdfDecryptRemovesThePasswordAndRefusesAWrongOne()
         {
             string dir = TaskRunner.NewDir("decrypt");
-            string locked = TaskRunner.MakePdf(Path.Combine(dir, "locked.pdf"), new[] { "one", "two" }, "pw");
+            string locked = TaskRunner.MakePdf(Path.Combine(dir, "locked.pdf"), new[] { "one", "two" }, "pw", ownerPassword: "owner");
             string output = Path.Combine(dir, "open.pdf");
             var task = TaskRunner.Task(dir, Op.PdfDecrypt, locked, output);
             task.Encrypt = new PdfEncryptOption { Password = "pw" };
@@ -213,6 +213,10 @@ namespace AsposeConverter.Tests
         {
             string dir = TaskRunner.NewDir("watermark");
             string input = TaskRunner.MakePdf(Path.Combine(dir, "in.pdf"), new[] { "first page", "second page" });
+            // A PDF 1.3 input, which has no transparency until its version is raised.
+            byte[] bytes = File.ReadAllBytes(input);
+            bytes[7] = (byte)'3';
+            File.WriteAllBytes(input, bytes);
             var text = new WaterMark { Type = global::WaterMark.Types.Type.Char, Content = "MARK", Size = 50, Opacity = 30, Angle = 45 };
             var outputs = new Dictionary<global::WaterMark.Types.Postion, string>();
             foreach (var pos in new[] { global::WaterMark.Types.Postion.Middle, global::WaterMark.Types.Postion.RightBottom, global::WaterMark.Types.Postion.Tile })
@@ -280,6 +284,21 @@ namespace AsposeConverter.Tests
         }
 
         [Fact]
+        public void PdfWaterMarkKeepsTheInputsEncryption()
+        {
+            string dir = TaskRunner.NewDir("watermarkpw");
+            string input = TaskRunner.MakePdf(Path.Combine(dir, "in.pdf"), new[] { "one", "two" }, "pw");
+            string output = Path.Combine(dir, "out.pdf");
+            var task = TaskRunner.Task(dir, Op.PdfWaterMark, input, output, "all", "pw");
+            task.WaterMark = new WaterMark { Type = global::WaterMark.Types.Type.Char, Content = "MARK", Size = 20, Opacity = 50, Pos = global::WaterMark.Types.Postion.Middle };
+            TaskRunner.AssertDone(TaskRunner.Run(task));
+            Assert.ThrowsAny<Exception>(() => Open(output).Dispose());
+            Assert.Equal(new[] { "oneMARK", "twoMARK" }, TaskRunner.PdfPageTexts(output, "pw"));
+            using (var doc = PdfReader.Open(output, "pw", PdfDocumentOpenMode.Import))
+                Assert.Equal(4, doc.SecurityHandler.Elements.GetInteger("/V"));
+        }
+
+        [Fact]
         public void PdfExtractPicWritesEachImageOfEachPageAtItsPixelSize()
         {
             string dir = TaskRunner.NewDir("extractpic");
@@ -290,10 +309,15 @@ namespace AsposeConverter.Tests
                 PdfPage first = doc.AddPage(), second = doc.AddPage();
                 for (int i = 0; i < sizes.Length; i++)
                 {
-                    // The second picture is a JPEG, kept as DCT in the PDF.
+                    // The second picture is a JPEG, stored as ASCII85 and DCT as several PDF writers do.
                     string file = MakeImage(Path.Combine(dir, "src" + i + (i == 1 ? ".jpg" : ".png")), sizes[i].Width, sizes[i].Height, Color.Green, i == 1 ? ImageFormat.Jpeg : ImageFormat.Png);
                     using (XGraphics gfx = XGraphics.FromPdfPage(i < 2 ? first : second))
                         gfx.DrawImage(XImage.FromFile(file), 50 + 100 * i, 50, 80, 60);
+                }
+                foreach (PdfDictionary jpeg in doc.Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => d.Elements.GetName("/Filter") == "/DCTDecode").ToList())
+                {
+                    jpeg.Stream.Value = PdfSharp.Pdf.Filters.Filtering.Ascii85Decode.Encode(jpeg.Stream.Value);
+                    jpeg.Elements["/Filter"] = new PdfArray(doc, new PdfName("/ASCII85Decode"), new PdfName("/DCTDecode"));
                 }
                 doc.Save(input);
             }

@@ -25,10 +25,10 @@ namespace AsposeConverter.Tests
         }
 
         [Fact]
-        public void PdfExtractOpensAProtectedInputWithItsPassword()
+        public void PdfExtractOpensAProtectedInputWithItsUserPassword()
         {
             string dir = TaskRunner.NewDir("extractpw");
-            string input = TaskRunner.MakePdf(Path.Combine(dir, "in.pdf"), new[] { "p1", "p2", "p3", "p4" }, "secret");
+            string input = TaskRunner.MakePdf(Path.Combine(dir, "in.pdf"), new[] { "p1", "p2", "p3", "p4" }, "secret", ownerPassword: "owner");
             string output = Path.Combine(dir, "out.pdf");
             var r = TaskRunner.Run(TaskRunner.Task(dir, ConvertOption.Types.Operation.PdfExtract, input, output, "2-3", "secret"));
             TaskRunner.AssertDone(r);

@@ -37,8 +37,42 @@ namespace Aspose.Pdf
         {
             DocumentLibraries.Fonts.Ensure();
             Password = string.IsNullOrEmpty(password) ? null : password;
-            Pdf = PdfReader.Open(new MemoryStream(File.ReadAllBytes(filename)), Password, PdfDocumentOpenMode.Modify);
+            Open(File.ReadAllBytes(filename));
             Pages = new PageCollection(this);
+        }
+
+        /// <summary>
+        /// Opens the bytes for changes with the owner password, or else copies the pages of the
+        /// document the user password opens. PDFsharp drops the encryption as it opens a file, so
+        /// it is set again as it was: the algorithm, the permissions, an empty user password where
+        /// the file has one and otherwise the password given, which an owner password unknown here
+        /// leaves as the user password beside a new random owner password.
+        /// </summary>
+        void Open(byte[] data)
+        {
+            PdfSharp.Pdf.PdfDocument opened;
+            string user = Password, owner = Password;
+            try { Pdf = opened = PdfReader.Open(new MemoryStream(data), Password, PdfDocumentOpenMode.Modify); }
+            catch (PdfReaderException) when (Password != null)
+            {
+                opened = PdfReader.Open(new MemoryStream(data), Password, PdfDocumentOpenMode.Import);
+                Pdf = new PdfSharp.Pdf.PdfDocument { Version = opened.Version };
+                foreach (PdfPage page in opened.Pages) Pdf.AddPage(page);
+                owner = Guid.NewGuid().ToString("N");
+            }
+            var elements = opened.SecurityHandler.Elements;
+            if (Password == null || !elements.ContainsKey("/Filter")) return;
+            int version = elements.GetInteger("/V");
+            var handler = Pdf.SecurityHandler;
+            if (version >= 5) handler.SetEncryptionToV5();
+            else if (version == 4 && elements.GetDictionary("/CF")?.Elements.GetDictionary("/StdCF")?.Elements.GetName("/CFM") == "/AESV2") handler.SetEncryptionToV4UsingAES();
+            else if (version == 4) handler.SetEncryptionToV4UsingRC4();
+            else if (version == 2) handler.SetEncryptionToV2(Math.Max(40, elements.GetInteger("/Length")));
+            else handler.SetEncryptionToV1();
+            handler.Elements.SetInteger("/P", elements.GetInteger("/P"));
+            if (owner == Password) try { PdfReader.Open(new MemoryStream(data), "", PdfDocumentOpenMode.Import); user = ""; } catch (PdfReaderException) { }
+            Pdf.SecuritySettings.UserPassword = user;
+            Pdf.SecuritySettings.OwnerPassword = owner;
         }
 
         /// <summary>Marks the document changed.</summary>
@@ -54,7 +88,7 @@ namespace Aspose.Pdf
             var ms = new MemoryStream();
             Pdf.Save(ms, false);
             byte[] data = ms.ToArray();
-            Pdf = PdfReader.Open(new MemoryStream(data), Password, PdfDocumentOpenMode.Modify);
+            Open(data);
             return data;
         }
 

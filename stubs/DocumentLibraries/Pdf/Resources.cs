@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using UglyToad.PdfPig.Tokens;
 
 namespace Aspose.Pdf
 {
@@ -67,12 +69,19 @@ namespace Aspose.Pdf
 
         /// <summary>
         /// A PDF image as an encoded picture: PdfPig's PNG of its own pixels where it can decode
-        /// them; a JPEG (DCT) image's raw bytes are the picture itself.
+        /// them; a JPEG (DCT) image is its stream passed through the filters before DCTDecode
+        /// (PDFsharp's decoders, as PdfPig's ASCII85 is slow on large streams).
         /// </summary>
         internal static byte[] Picture(UglyToad.PdfPig.Content.IPdfImage image)
         {
             byte[] png;
-            return image.TryGetPng(out png) ? png : image.RawBytes.ToArray();
+            if (image.TryGetPng(out png)) return png;
+            byte[] data = image.RawBytes.ToArray();
+            image.ImageDictionary.TryGet(NameToken.Filter, out IToken filter);
+            var names = ((filter as ArrayToken)?.Data ?? new[] { filter }).OfType<NameToken>().Select(n => n.Data).ToList();
+            foreach (string name in names.Take(names.IndexOf("DCTDecode")))
+                data = PdfSharp.Pdf.Filters.Filtering.Decode(data, "/" + name);
+            return data;
         }
 
         public string Name { get; }

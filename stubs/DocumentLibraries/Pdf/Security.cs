@@ -61,11 +61,12 @@ namespace Aspose.Pdf
         }
 
         /// <summary>
-        /// New passwords; the encryption and permissions the document has are kept. PDFsharp has
-        /// already checked the owner password, as it opens a protected document for changes only with it.
+        /// New passwords; the encryption and permissions the document has are kept. The owner
+        /// password is checked first: PDFsharp opens the document as it saves now for changes only with it.
         /// </summary>
         public void ChangePasswords(string ownerPassword, string newUserPassword, string newOwnerPassword)
         {
+            PdfSharp.Pdf.IO.PdfReader.Open(new System.IO.MemoryStream(ToBytes()), ownerPassword, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Modify);
             Pdf.SecuritySettings.UserPassword = newUserPassword;
             Pdf.SecuritySettings.OwnerPassword = newOwnerPassword;
             Password = string.IsNullOrEmpty(newOwnerPassword) ? newUserPassword : newOwnerPassword;

@@ -160,6 +160,8 @@ namespace Aspose.Pdf
                 return new XPoint(box.LLX + p, pageH - (box.LLY + q));
             };
             XPoint o = map(0, 0), ux = map(1, 0), uy = map(0, 1);
+            // PDFsharp writes transparency only into PDF 1.4 or later.
+            if (stamp.Opacity < 1 && Document.Pdf.Version < 14) Document.Pdf.Version = 14;
             using (XGraphics gfx = XGraphics.FromPdfPage(pdfPage, stamp.Background ? XGraphicsPdfPageOptions.Prepend : XGraphicsPdfPageOptions.Append))
             {
                 gfx.MultiplyTransform(new XMatrix(ux.X - o.X, ux.Y - o.Y, uy.X - o.X, uy.Y - o.Y, o.X, o.Y));
