@@ -299,6 +299,16 @@ namespace AsposeConverter.Tests
         }
 
         [Fact]
+        public void PdfWaterMarkDrawsChineseText()
+        {
+            string dir = TaskRunner.NewDir("watermarkcn");
+            string input = TaskRunner.MakePdf(Path.Combine(dir, "in.pdf"), new[] { "one", "two" });
+            var r = WaterMark(dir, input, Path.Combine(dir, "out.pdf"), new WaterMark { Type = global::WaterMark.Types.Type.Char, Content = "机密文件", Size = 60, Opacity = 50, Pos = global::WaterMark.Types.Postion.Middle });
+            TaskRunner.AssertDone(r);
+            Assert.Equal(new[] { "one机密文件", "two机密文件" }, TaskRunner.PdfPageTexts(Path.Combine(dir, "out.pdf")));
+        }
+
+        [Fact]
         public void PdfExtractPicWritesEachImageOfEachPageAtItsPixelSize()
         {
             string dir = TaskRunner.NewDir("extractpic");

@@ -65,7 +65,7 @@ namespace Aspose.Cells
                     var widths = new double[columns];
                     for (int c = 0; c < columns; c++) widths[c] = 40;
                     foreach (var v in values)
-                        widths[v.Key.Column] = Math.Max(widths[v.Key.Column], measure.MeasureString(v.Value, font).Width + 2 * pad);
+                        widths[v.Key.Column] = Math.Max(widths[v.Key.Column], DocumentLibraries.Fonts.Width(measure, v.Value, font) + 2 * pad);
                     double scale = saveOptions.AllColumnsInOnePagePerSheet ? Math.Min(1, (a4Width - 2 * margin) / Math.Max(1, widths.Sum())) : 1;
                     double pageWidth = a4Width, pageHeight = a4Height;
                     if (saveOptions.OnePagePerSheet)
@@ -100,7 +100,7 @@ namespace Aspose.Cells
                                         gfx.DrawRectangle(pen, x, y, widths[c] * scale, rowHeight * scale);
                                         string text;
                                         if (values.TryGetValue((r, c), out text))
-                                            gfx.DrawString(text, font, XBrushes.Black, x + pad * scale, y + rowHeight * scale / 2, XStringFormats.CenterLeft);
+                                            DocumentLibraries.Fonts.DrawString(gfx, text, font, XBrushes.Black, x + pad * scale, y + rowHeight * scale / 2, XStringFormats.CenterLeft);
                                         x += widths[c] * scale;
                                     }
                                 }

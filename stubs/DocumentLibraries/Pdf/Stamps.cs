@@ -54,7 +54,7 @@ namespace Aspose.Pdf
         {
             Color c = TextState.ForegroundColor ?? Color.FromArgb(0, 0, 0);
             var brush = new XSolidBrush(XColor.FromArgb((int)Math.Round(Math.Max(0, Math.Min(1, Opacity)) * 255), c.R, c.G, c.B));
-            gfx.DrawString(Value, TextState.XFont(), brush, new XRect(0, 0, width, height), XStringFormats.Center);
+            DocumentLibraries.Fonts.DrawString(gfx, Value, TextState.XFont(), brush, (width - TextState.MeasureString(Value)) / 2, height / 2, XStringFormats.CenterLeft);
         }
     }
 
@@ -181,7 +181,7 @@ namespace Aspose.Pdf.Text
 
     public static class FontRepository
     {
-        /// <summary>Any family; PDFsharp's resolver draws a family the machine lacks with DejaVu.</summary>
+        /// <summary>Any family; PDFsharp's resolver draws a family the machine lacks with DejaVu, and Chinese with its own font.</summary>
         public static Font FindFont(string fontName) { return new Font { Name = fontName }; }
     }
 
@@ -201,7 +201,7 @@ namespace Aspose.Pdf.Text
         public double MeasureString(string text)
         {
             XGraphics gfx = XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null);
-            return gfx.MeasureString(text, XFont()).Width;
+            return DocumentLibraries.Fonts.Width(gfx, text, XFont());
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Aspose.Slides
                                 var font = new XFont("DejaVu Sans", (hundredths ?? 1800) / 100.0);
                                 foreach (string line in DocumentLibraries.PdfLayout.Wrap(gfx, text, font, width))
                                 {
-                                    gfx.DrawString(line, font, XBrushes.Black, box.X + left, y, XStringFormats.TopLeft);
+                                    DocumentLibraries.Fonts.DrawString(gfx, line, font, XBrushes.Black, box.X + left, y, XStringFormats.TopLeft);
                                     y += font.Size * 1.2;
                                 }
                             }

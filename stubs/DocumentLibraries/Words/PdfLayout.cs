@@ -42,7 +42,7 @@ namespace Aspose.Words
                     foreach (string line in DocumentLibraries.PdfLayout.Wrap(gfx, text, font, width))
                     {
                         if (y + lineHeight > bottom) newPage();
-                        gfx.DrawString(line, font, XBrushes.Black, margin, y, XStringFormats.TopLeft);
+                        DocumentLibraries.Fonts.DrawString(gfx, line, font, XBrushes.Black, margin, y, XStringFormats.TopLeft);
                         y += lineHeight;
                     }
                 };
@@ -109,15 +109,15 @@ namespace DocumentLibraries
                 foreach (string word in paragraph.Split(' '))
                 {
                     string next = line.Length == 0 ? word : line + " " + word;
-                    if (line.Length > 0 && gfx.MeasureString(next, font).Width > width)
+                    if (line.Length > 0 && Fonts.Width(gfx, next, font) > width)
                     {
                         lines.Add(line);
                         next = word;
                     }
-                    while (next.Length > 1 && gfx.MeasureString(next, font).Width > width)
+                    while (next.Length > 1 && Fonts.Width(gfx, next, font) > width)
                     {
                         int n = next.Length - 1;
-                        while (n > 1 && gfx.MeasureString(next.Substring(0, n), font).Width > width) n--;
+                        while (n > 1 && Fonts.Width(gfx, next.Substring(0, n), font) > width) n--;
                         lines.Add(next.Substring(0, n));
                         next = next.Substring(n);
                     }
