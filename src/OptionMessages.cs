@@ -1,13 +1,17 @@
-// The option messages of ConvertOption that the other generated files name but do not hold, in
-// the same generated style, their fields and numbers as proto/Converter.proto gives them.
+/*
+ * Holds the option messages of ConvertOption that the other generated files name but do not hold:
+ * compression, page pictures, pictures to PDF, split and encryption, their fields and numbers as
+ * proto/Converter.proto gives them. Like the other messages, each writes, sizes and hashes only
+ * the fields that differ from their defaults (the split's page option by its oneof case), and
+ * parses through its static Parser.
+ */
 #pragma warning disable 1591, 0612, 3021
 #region Designer generated code
 
 using pb = global::Google.Protobuf;
 using pbr = global::Google.Protobuf.Reflection;
 #region Messages
-public sealed class CompressOption : pb::IMessage<CompressOption>
-{
+public sealed class CompressOption : pb::IMessage<CompressOption> {
   private static readonly pb::MessageParser<CompressOption> _parser = new pb::MessageParser<CompressOption>(() => new CompressOption());
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pb::MessageParser<CompressOption> Parser { get { return _parser; } }
@@ -149,8 +153,7 @@ public sealed class CompressOption : pb::IMessage<CompressOption>
 
 }
 
-public sealed class Pdf2PicOption : pb::IMessage<Pdf2PicOption>
-{
+public sealed class Pdf2PicOption : pb::IMessage<Pdf2PicOption> {
   private static readonly pb::MessageParser<Pdf2PicOption> _parser = new pb::MessageParser<Pdf2PicOption>(() => new Pdf2PicOption());
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pb::MessageParser<Pdf2PicOption> Parser { get { return _parser; } }
@@ -320,8 +323,7 @@ public sealed class Pdf2PicOption : pb::IMessage<Pdf2PicOption>
 
 }
 
-public sealed class Pic2PdfOption : pb::IMessage<Pic2PdfOption>
-{
+public sealed class Pic2PdfOption : pb::IMessage<Pic2PdfOption> {
   private static readonly pb::MessageParser<Pic2PdfOption> _parser = new pb::MessageParser<Pic2PdfOption>(() => new Pic2PdfOption());
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pb::MessageParser<Pic2PdfOption> Parser { get { return _parser; } }
@@ -547,8 +549,7 @@ public sealed class Pic2PdfOption : pb::IMessage<Pic2PdfOption>
 
 }
 
-public sealed class PdfSplitOption : pb::IMessage<PdfSplitOption>
-{
+public sealed class PdfSplitOption : pb::IMessage<PdfSplitOption> {
   private static readonly pb::MessageParser<PdfSplitOption> _parser = new pb::MessageParser<PdfSplitOption>(() => new PdfSplitOption());
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pb::MessageParser<PdfSplitOption> Parser { get { return _parser; } }
@@ -749,8 +750,7 @@ public sealed class PdfSplitOption : pb::IMessage<PdfSplitOption>
 
 }
 
-public sealed class PdfEncryptOption : pb::IMessage<PdfEncryptOption>
-{
+public sealed class PdfEncryptOption : pb::IMessage<PdfEncryptOption> {
   private static readonly pb::MessageParser<PdfEncryptOption> _parser = new pb::MessageParser<PdfEncryptOption>(() => new PdfEncryptOption());
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public static pb::MessageParser<PdfEncryptOption> Parser { get { return _parser; } }

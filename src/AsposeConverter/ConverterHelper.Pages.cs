@@ -1,5 +1,4 @@
 using System;
-using PdfSharp.Drawing;
 
 namespace AsposeConverter
 {
@@ -38,62 +37,21 @@ namespace AsposeConverter
             }
         }
 
-        /// <summary>doc saved to tmpPath, and targetPath written with sheets of rows x cols pages in reading order.</summary>
+        /// <summary>
+        /// doc saved to tmpPath, and targetPath written with sheets of rows x cols pages in reading
+        /// order; with fitSize the pages share one size, which the sheets keep.
+        /// </summary>
         public static void PdfDocumentMakeNUp(Aspose.Pdf.Document doc, string tmpPath, string targetPath, int rows, int cols, bool fitSize)
         {
             doc.Save(tmpPath);
-            PdfSharp.Pdf.PdfDocument outDoc = new PdfSharp.Pdf.PdfDocument();
-            XPdfForm form = XPdfForm.FromFile(tmpPath);
-            int nPerSheet = rows * cols;
-            for (int nFirst = 0; nFirst < form.PageCount; nFirst += nPerSheet)
+            Aspose.Pdf.Facades.PdfFileEditor editor = new Aspose.Pdf.Facades.PdfFileEditor();
+            if (fitSize)
             {
-                int nCount = Math.Min(nPerSheet, form.PageCount - nFirst);
-                // Without fitSize each column is as wide and each row as high as its largest page,
-                // and rows or columns left empty take no room. With it the pages share one size,
-                // which the sheet keeps, and each page is scaled into its cell.
-                double[] colW = new double[cols];
-                double[] rowH = new double[rows];
-                for (int k = 0; k < nCount; ++k)
-                {
-                    form.PageIndex = nFirst + k;
-                    colW[k % cols] = fitSize ? form.PointWidth / cols : Math.Max(colW[k % cols], form.PointWidth);
-                    rowH[k / cols] = fitSize ? form.PointHeight / rows : Math.Max(rowH[k / cols], form.PointHeight);
-                }
-                if (fitSize)
-                {
-                    for (int c = 0; c < cols; ++c)
-                        colW[c] = colW[0];
-                    for (int r = 0; r < rows; ++r)
-                        rowH[r] = rowH[0];
-                }
-                PdfSharp.Pdf.PdfPage sheet = outDoc.AddPage();
-                sheet.Width = XUnit.FromPoint(Sum(colW, cols));
-                sheet.Height = XUnit.FromPoint(Sum(rowH, rows));
-                using (XGraphics gfx = XGraphics.FromPdfPage(sheet))
-                {
-                    for (int k = 0; k < nCount; ++k)
-                    {
-                        form.PageIndex = nFirst + k;
-                        double dCellW = colW[k % cols];
-                        double dCellH = rowH[k / cols];
-                        double dScale = Math.Min(1, Math.Min(dCellW / form.PointWidth, dCellH / form.PointHeight));
-                        double dW = form.PointWidth * dScale;
-                        double dH = form.PointHeight * dScale;
-                        gfx.DrawImage(form, Sum(colW, k % cols) + (dCellW - dW) / 2, Sum(rowH, k / cols) + (dCellH - dH) / 2, dW, dH);
-                    }
-                }
+                Aspose.Pdf.Rectangle rect = doc.Pages[1].GetPageRect(true);
+                editor.MakeNUp(tmpPath, targetPath, cols, rows, new Aspose.Pdf.PageSize((float)rect.Width, (float)rect.Height));
             }
-            outDoc.Save(targetPath);
-            form.Dispose();
-        }
-
-        /// <summary>The sum of the first count values.</summary>
-        static double Sum(double[] values, int count)
-        {
-            double dSum = 0;
-            for (int i = 0; i < count; ++i)
-                dSum += values[i];
-            return dSum;
+            else
+                editor.MakeNUp(tmpPath, targetPath, cols, rows);
         }
     }
 }

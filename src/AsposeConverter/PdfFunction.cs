@@ -636,7 +636,7 @@ namespace AsposeConverter
                     if (intervalPageNums.Count == 0)
                     {
                         doc.Save(sf.m_strOutputFilePath);
-                        sf.SetPercent(1, 1, 20);
+                        sf.SetPercent(1, 1, 30);
                         return;
                     }
 

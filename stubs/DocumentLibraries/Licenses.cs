@@ -1,7 +1,6 @@
 // Stand-in for the four document libraries' License classes. A stand-in library has no licence
 // to give: every licence handed to it is refused.
 using System;
-using System.IO;
 
 namespace DocumentLibraries
 {
@@ -11,8 +10,6 @@ namespace DocumentLibraries
         {
             throw new InvalidOperationException("The licence is refused: this build uses stand-in document libraries.");
         }
-
-        public void SetLicense(Stream stream) { SetLicense(""); }
     }
 }
 

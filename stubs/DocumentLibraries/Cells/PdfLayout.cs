@@ -10,8 +10,6 @@ using PdfSharp.Pdf;
 
 namespace Aspose.Cells
 {
-    public enum SaveFormat { Xlsx, Excel97To2003, Pdf }
-
     public class PdfSaveOptions
     {
         public bool OnePagePerSheet { get; set; }
@@ -30,7 +28,6 @@ namespace Aspose.Cells
             DocumentLibraries.Fonts.Ensure();
             const double margin = 36, rowHeight = 16, pad = 3, a4Width = 595, a4Height = 842;
             WorkbookPart part = Package.WorkbookPart;
-            List<string> strings = part.SharedStringTablePart?.SharedStringTable.Elements<SharedStringItem>().Select(s => s.InnerText).ToList();
             using (var pdf = new PdfDocument())
             {
                 var measure = XGraphics.CreateMeasureContext(new XSize(a4Width, a4Height), XGraphicsUnit.Point, XPageDirection.Downwards, new PdfSharp.Events.RenderEvents());
@@ -39,27 +36,15 @@ namespace Aspose.Cells
                     // The sheet's values by (row, column), both from 0.
                     var values = new Dictionary<(int Row, int Column), string>();
                     int rows = 0, columns = 0;
-                    var worksheet = (WorksheetPart)part.GetPartById(sheet.Id.Value);
-                    int rowIndex = -1;
-                    foreach (Row row in worksheet.Worksheet.Descendants<Row>())
+                    Cells cells = new Worksheet(part, sheet).Cells;
+                    foreach (Cell cell in cells.Data.Descendants<Cell>())
                     {
-                        rowIndex = row.RowIndex != null ? (int)row.RowIndex.Value - 1 : rowIndex + 1;
-                        int column = -1;
-                        foreach (Cell cell in row.Elements<Cell>())
-                        {
-                            column = cell.CellReference != null ? ColumnOf(cell.CellReference.Value) : column + 1;
-                            string text = cell.CellValue?.Text ?? "";
-                            if (cell.DataType?.Value == CellValues.SharedString)
-                                text = strings[int.Parse(text)];
-                            else if (cell.DataType?.Value == CellValues.InlineString)
-                                text = cell.InlineString.InnerText;
-                            else if (cell.DataType?.Value == CellValues.Boolean)
-                                text = text == "1" ? "TRUE" : "FALSE";
-                            if (text.Length == 0) continue;
-                            values[(rowIndex, column)] = text;
-                            rows = Math.Max(rows, rowIndex + 1);
-                            columns = Math.Max(columns, column + 1);
-                        }
+                        int[] at = Cells.Position(cell.CellReference);
+                        string text = cells.Text(cell);
+                        if (text.Length == 0) continue;
+                        values[(at[0], at[1])] = text;
+                        rows = Math.Max(rows, at[0] + 1);
+                        columns = Math.Max(columns, at[1] + 1);
                     }
                     var font = new XFont("DejaVu Sans", 10);
                     var widths = new double[columns];
@@ -112,15 +97,6 @@ namespace Aspose.Cells
                 }
                 pdf.Save(fileName);
             }
-        }
-
-        /// <summary>The column of a cell reference from 0: "B3" gives 1.</summary>
-        static int ColumnOf(string reference)
-        {
-            int column = 0;
-            foreach (char ch in reference.TakeWhile(char.IsLetter))
-                column = column * 26 + char.ToUpperInvariant(ch) - 'A' + 1;
-            return column - 1;
         }
     }
 }

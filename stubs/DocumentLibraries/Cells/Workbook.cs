@@ -67,7 +67,6 @@ namespace Aspose.Cells
             sheet.Remove();
         }
 
-        public int Count { get { return Sheets.Count; } }
         public IEnumerator<Worksheet> GetEnumerator() { return Sheets.Select(s => new Worksheet(book, s)).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -80,7 +79,7 @@ namespace Aspose.Cells
 
         internal WorksheetPart Part { get { return (WorksheetPart)Book.GetPartById(sheet.Id); } }
 
-        public string Name { get { return sheet.Name; } set { sheet.Name = value; } }
+        public string Name { set { sheet.Name = value; } }
         public Cells Cells { get { return new Cells(this); } }
 
         /// <summary>The source sheet's cells (values as text) in place of this sheet's.</summary>
@@ -132,10 +131,11 @@ namespace Aspose.Cells
             return letters + (row + 1);
         }
 
-        /// <summary>A cell's value as text, shared strings looked up.</summary>
+        /// <summary>A cell's value as text, shared strings looked up, TRUE or FALSE for a truth value.</summary>
         internal string Text(Cell c)
         {
             if (c.DataType != null && c.DataType.Value == CellValues.InlineString) return c.InlineString?.InnerText ?? "";
+            if (c.DataType != null && c.DataType.Value == CellValues.Boolean) return c.CellValue?.Text == "1" ? "TRUE" : "FALSE";
             if (c.DataType != null && c.DataType.Value == CellValues.SharedString)
                 return sheet.Book.SharedStringTablePart.SharedStringTable.Elements<SharedStringItem>().ElementAt(int.Parse(c.CellValue.Text)).InnerText;
             return c.CellValue?.Text ?? "";

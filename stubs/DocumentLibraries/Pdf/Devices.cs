@@ -22,9 +22,9 @@ namespace Aspose.Pdf.Devices
         public string DefaultFontName { get; set; }
     }
 
-    public enum CompressionType { LZW, CCITT4, CCITT3, RLE, None }
-    public enum ColorDepth { Default, Format8bpp, Format4bpp, Format1bpp }
-    public enum ShapeType { None, Landscape, Portrait }
+    public enum CompressionType { LZW, None }
+    public enum ColorDepth { Default }
+    public enum ShapeType { Landscape, Portrait }
 
     public class TiffSettings
     {
@@ -39,7 +39,7 @@ namespace Aspose.Pdf.Devices
         readonly ImageFormat format;
         protected PageDevice(Resolution resolution, ImageFormat format) { Resolution = resolution; this.format = format; }
         public Resolution Resolution { get; }
-        public RenderingOptions RenderingOptions { get; set; } = new RenderingOptions();
+        public RenderingOptions RenderingOptions { get; } = new RenderingOptions();
         protected virtual EncoderParameters Parameters { get { return null; } }
 
         public void Process(Aspose.Pdf.Page page, Stream output)
@@ -76,7 +76,7 @@ namespace Aspose.Pdf.Devices
         public TiffDevice(Resolution resolution, TiffSettings settings) { Resolution = resolution; Settings = settings; }
         public Resolution Resolution { get; }
         public TiffSettings Settings { get; }
-        public RenderingOptions RenderingOptions { get; set; } = new RenderingOptions();
+        public RenderingOptions RenderingOptions { get; } = new RenderingOptions();
 
         public void Process(Aspose.Pdf.Document document, string outputFile)
         {

@@ -1,8 +1,10 @@
-// Stand-in for Aspose.Pdf.Facades' PdfFileEditor: joins PDF files and resizes pages, over the
-// stand-in Document.
+// Stand-in for Aspose.Pdf.Facades' PdfFileEditor: joins PDF files, resizes pages and puts pages
+// on N-up sheets, over the stand-in Document and PDFsharp.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
+using PdfSharp.Drawing;
 
 namespace Aspose.Pdf.Facades
 {
@@ -25,6 +27,53 @@ namespace Aspose.Pdf.Facades
             var output = new Document();
             foreach (string file in inputFiles)
                 output.Pages.Add(new Document(file).Pages);
+            output.Save(outputFile);
+            return true;
+        }
+
+        /// <summary>
+        /// The pages of inputFile on sheets of x columns and y rows in reading order, written to
+        /// outputFile. Each column is as wide and each row as high as its largest page, and rows
+        /// or columns left empty take no room.
+        /// </summary>
+        public bool MakeNUp(string inputFile, string outputFile, int x, int y)
+        {
+            return MakeNUp(inputFile, outputFile, x, y, null);
+        }
+
+        /// <summary>As above on sheets of pageSize, split into equal cells; each page is scaled down into its cell and centred.</summary>
+        public bool MakeNUp(string inputFile, string outputFile, int x, int y, PageSize pageSize)
+        {
+            var output = new PdfSharp.Pdf.PdfDocument();
+            using (XPdfForm form = XPdfForm.FromFile(inputFile))
+            {
+                for (int first = 0; first < form.PageCount; first += x * y)
+                {
+                    int count = Math.Min(x * y, form.PageCount - first);
+                    double[] colW = Enumerable.Repeat(pageSize == null ? 0 : pageSize.Width / x, x).ToArray();
+                    double[] rowH = Enumerable.Repeat(pageSize == null ? 0 : pageSize.Height / y, y).ToArray();
+                    for (int k = 0; k < count && pageSize == null; k++)
+                    {
+                        form.PageIndex = first + k;
+                        colW[k % x] = Math.Max(colW[k % x], form.PointWidth);
+                        rowH[k / x] = Math.Max(rowH[k / x], form.PointHeight);
+                    }
+                    PdfSharp.Pdf.PdfPage sheet = output.AddPage();
+                    sheet.Width = XUnit.FromPoint(colW.Sum());
+                    sheet.Height = XUnit.FromPoint(rowH.Sum());
+                    using (XGraphics gfx = XGraphics.FromPdfPage(sheet))
+                    {
+                        for (int k = 0; k < count; k++)
+                        {
+                            form.PageIndex = first + k;
+                            double cellW = colW[k % x], cellH = rowH[k / x];
+                            double scale = Math.Min(1, Math.Min(cellW / form.PointWidth, cellH / form.PointHeight));
+                            double w = form.PointWidth * scale, h = form.PointHeight * scale;
+                            gfx.DrawImage(form, colW.Take(k % x).Sum() + (cellW - w) / 2, rowH.Take(k / x).Sum() + (cellH - h) / 2, w, h);
+                        }
+                    }
+                }
+            }
             output.Save(outputFile);
             return true;
         }

@@ -14,7 +14,7 @@ namespace Aspose.Pdf
 {
     public enum SaveFormat { Pdf, Doc, Xps, Html, Xml, TeX, DocX, Svg, MobiXml, Excel, Epub, Pptx }
 
-    public enum ProgressEventType { TotalProgress, SourcePageAnalysed, ResultPageCreated, ResultPageSaved }
+    public enum ProgressEventType { TotalProgress }
 
     public abstract class SaveOptions { }
 
@@ -24,7 +24,6 @@ namespace Aspose.Pdf
         {
             public ProgressEventType EventType { get; set; }
             public int Value { get; set; }
-            public int MaxValue { get; set; }
         }
 
         public delegate void ConversionProgressEventHandler(ProgressEventHandlerInfo eventInfo);
@@ -37,7 +36,7 @@ namespace Aspose.Pdf
     public class DocSaveOptions : UnifiedSaveOptions
     {
         public enum DocFormat { Doc, DocX }
-        public enum RecognitionMode { Textbox, Flow, EnhancedFlow }
+        public enum RecognitionMode { Textbox, Flow }
         public DocFormat Format { get; set; }
         public RecognitionMode Mode { get; set; }
         public bool RecognizeBullets { get; set; }
@@ -66,7 +65,7 @@ namespace Aspose.Pdf
         public void Save(string outputFileName, SaveOptions options)
         {
             var handler = ((UnifiedSaveOptions)options).CustomProgressHandler;
-            Action<int> pageDone = n => handler?.Invoke(new UnifiedSaveOptions.ProgressEventHandlerInfo { EventType = ProgressEventType.TotalProgress, Value = 100 * n / Pages.Count, MaxValue = 100 });
+            Action<int> pageDone = n => handler?.Invoke(new UnifiedSaveOptions.ProgressEventHandlerInfo { EventType = ProgressEventType.TotalProgress, Value = 100 * n / Pages.Count });
             if (options is DocSaveOptions) SaveWord(outputFileName, pageDone);
             else if (options is ExcelSaveOptions) SaveExcel(outputFileName, pageDone);
             else if (options is PptxSaveOptions pptx) SavePptx(outputFileName, pptx.SlidesAsImages, pageDone);
@@ -79,10 +78,7 @@ namespace Aspose.Pdf
             switch (format)
             {
                 case SaveFormat.Pdf: Save(outputFileName); break;
-                case SaveFormat.Doc: Save(outputFileName, new DocSaveOptions { Format = DocSaveOptions.DocFormat.Doc }); break;
-                case SaveFormat.DocX: Save(outputFileName, new DocSaveOptions { Format = DocSaveOptions.DocFormat.DocX }); break;
                 case SaveFormat.Excel: Save(outputFileName, new ExcelSaveOptions()); break;
-                case SaveFormat.Pptx: Save(outputFileName, new PptxSaveOptions()); break;
                 case SaveFormat.Html: Save(outputFileName, new HtmlSaveOptions()); break;
                 default: throw new NotSupportedException(format.ToString());
             }

@@ -12,17 +12,16 @@ namespace Aspose.Pdf
         ExtractContent = 1 << 4,
         ModifyTextAnnotations = 1 << 5,
         FillForm = 1 << 8,
-        ExtractContentWithDisabilities = 1 << 9,
         AssembleDocument = 1 << 10,
         PrintingQuality = 1 << 11,
     }
 
-    public enum CryptoAlgorithm { RC4x40, RC4x128, AESx128, AESx256 }
+    public enum CryptoAlgorithm { AESx128 }
 
     public partial class Document
     {
         /// <summary>Every flag of the Permissions enum.</summary>
-        const Aspose.Pdf.Permissions AllPermissions = (Aspose.Pdf.Permissions)0xF3C;
+        const Aspose.Pdf.Permissions AllPermissions = (Aspose.Pdf.Permissions)0xD3C;
 
         /// <summary>The /P flags of an encrypted document; an unencrypted one permits everything.</summary>
         public int Permissions
@@ -48,13 +47,7 @@ namespace Aspose.Pdf
             settings.PermitFormsFill = (permissions & Aspose.Pdf.Permissions.FillForm) != 0;
             settings.PermitAssembleDocument = (permissions & Aspose.Pdf.Permissions.AssembleDocument) != 0;
             settings.PermitFullQualityPrint = (permissions & Aspose.Pdf.Permissions.PrintingQuality) != 0;
-            switch (cryptoAlgorithm)
-            {
-                case CryptoAlgorithm.RC4x40: Pdf.SecurityHandler.SetEncryptionToV1(); break;
-                case CryptoAlgorithm.RC4x128: Pdf.SecurityHandler.SetEncryptionToV2With128Bits(); break;
-                case CryptoAlgorithm.AESx128: Pdf.SecurityHandler.SetEncryptionToV4UsingAES(true); break;
-                case CryptoAlgorithm.AESx256: Pdf.SecurityHandler.SetEncryptionToV5(true); break;
-            }
+            Pdf.SecurityHandler.SetEncryptionToV4UsingAES(true);
             // Later copies are reopened for changes, which takes the owner password.
             Password = string.IsNullOrEmpty(ownerPassword) ? userPassword : ownerPassword;
             Touch();

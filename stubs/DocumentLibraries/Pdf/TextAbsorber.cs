@@ -8,9 +8,8 @@ namespace Aspose.Pdf.Text
 {
     public class TextExtractionOptions
     {
-        public enum TextFormattingMode { Pure, Raw, Flatten }
-        public TextExtractionOptions(TextFormattingMode formattingMode) { FormattingMode = formattingMode; }
-        public TextFormattingMode FormattingMode { get; set; }
+        public enum TextFormattingMode { Pure }
+        public TextExtractionOptions(TextFormattingMode formattingMode) { }
     }
 
     public class TextAbsorber

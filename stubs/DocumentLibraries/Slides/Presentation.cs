@@ -15,7 +15,7 @@ using P = DocumentFormat.OpenXml.Presentation;
 namespace Aspose.Slides
 {
     public enum ShapeType { Rectangle }
-    public enum SlideSizeScaleType { DoNotScale, EnsureFit, Maximize }
+    public enum SlideSizeScaleType { DoNotScale, Maximize }
 
     public partial class Presentation
     {
@@ -83,10 +83,7 @@ namespace Aspose.Slides
 
         public void Save(string fname, Aspose.Slides.Export.SaveFormat format, Aspose.Slides.Export.PdfOptions options)
         {
-            if (format == Aspose.Slides.Export.SaveFormat.Pdf)
-                SavePdf(fname, options);
-            else
-                SavePackage(fname);
+            SavePdf(fname, options);
         }
 
         /// <summary>Writes the Open XML package to the file (for .pptx and .ppt alike).</summary>
@@ -238,5 +235,5 @@ namespace Aspose.Slides
 
 namespace Aspose.Slides.Export
 {
-    public enum SaveFormat { Ppt, Pptx, Pdf }
+    public enum SaveFormat { Pptx, Pdf }
 }

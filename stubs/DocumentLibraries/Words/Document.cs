@@ -12,8 +12,8 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 namespace Aspose.Words
 {
     public enum SaveFormat { Doc, Docx, Pdf }
-    public enum ImportFormatMode { UseDestinationStyles, KeepSourceFormatting, KeepDifferentStyles }
-    public enum NodeType { Paragraph, Run, Section }
+    public enum ImportFormatMode { KeepSourceFormatting }
+    public enum NodeType { Paragraph }
 
     public static class ControlChar
     {
@@ -66,12 +66,7 @@ namespace Aspose.Words
         public NodeCollection GetChildNodes(NodeType nodeType, bool isDeep)
         {
             IEnumerable<W.Paragraph> paragraphs = isDeep ? Body.Descendants<W.Paragraph>() : Body.Elements<W.Paragraph>();
-            switch (nodeType)
-            {
-                case NodeType.Paragraph: return new NodeCollection(paragraphs.Select(p => new Paragraph(p)).ToList());
-                case NodeType.Run: return new NodeCollection(paragraphs.SelectMany(p => new Paragraph(p).Runs).ToList());
-                default: return new NodeCollection(Enumerable.Range(0, Sections.Count).Select(i => Sections[i]).ToList());
-            }
+            return new NodeCollection(paragraphs.Select(p => new Paragraph(p)).ToList());
         }
 
         public SectionCollection Sections { get { return new SectionCollection(this); } }
@@ -208,7 +203,6 @@ namespace Aspose.Words.Saving
 
         public static SaveOptions CreateSaveOptions(SaveFormat saveFormat)
         {
-            if (saveFormat == SaveFormat.Pdf) return new PdfSaveOptions();
             return new SaveOptions { SaveFormat = saveFormat };
         }
     }
