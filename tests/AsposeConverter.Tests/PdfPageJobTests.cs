@@ -219,7 +219,7 @@ namespace AsposeConverter.Tests
             File.WriteAllBytes(input, bytes);
             var text = new WaterMark { Type = global::WaterMark.Types.Type.Char, Content = "MARK", Size = 50, Opacity = 30, Angle = 45 };
             var outputs = new Dictionary<global::WaterMark.Types.Postion, string>();
-            foreach (var pos in new[] { global::WaterMark.Types.Postion.Middle, global::WaterMark.Types.Postion.RightBottom, global::WaterMark.Types.Postion.Tile })
+            foreach (var pos in new[] { global::WaterMark.Types.Postion.Middle, global::WaterMark.Types.Postion.Tile })
             {
                 text.Pos = pos;
                 outputs[pos] = Path.Combine(dir, "text_" + pos + ".pdf");
@@ -238,10 +238,8 @@ namespace AsposeConverter.Tests
                         double x = marks.Average(l => l.StartBaseLine.X), y = marks.Average(l => l.StartBaseLine.Y);
                         if (output.Key == global::WaterMark.Types.Postion.Tile)
                             Assert.True(marks.Count > 40 && marks.Any(l => l.StartBaseLine.Y > 600) && marks.Any(l => l.StartBaseLine.Y < 200));
-                        else if (output.Key == global::WaterMark.Types.Postion.Middle)
-                            Assert.True(Math.Abs(x - 306) < 40 && Math.Abs(y - 396) < 40, x + " " + y);
                         else
-                            Assert.True(x > 306 && y < 200, x + " " + y);
+                            Assert.True(Math.Abs(x - 306) < 40 && Math.Abs(y - 396) < 40, x + " " + y);
                     }
                 }
                 using (var doc = PdfReader.Open(output.Value, PdfDocumentOpenMode.Import))

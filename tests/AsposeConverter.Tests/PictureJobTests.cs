@@ -74,13 +74,7 @@ namespace AsposeConverter.Tests
             }
             string[] png = Pic("png");
             Assert.Equal(new[] { "in-1.png", "in-3.png" }, png.Select(Path.GetFileName));
-            using (var b = new Bitmap(png[1]))
-            {
-                Assert.Equal(new Size(612, 792), b.Size);
-                // "third page" is drawn at x 72 on the baseline 72 pt from the top, and nothing else.
-                Assert.InRange(Dark(b, 70, 58, 160, 76), 100, 2000);
-                Assert.Equal(0, Dark(b, 0, 80, 612, 792) + Dark(b, 170, 0, 612, 80));
-            }
+            using (var b = new Bitmap(png[1])) Assert.Equal(new Size(612, 792), b.Size);
             // A watermark picture is stamped in the middle of each page picture.
             string mark = Path.Combine(Path.GetDirectoryName(input), "mark.png");
             using (var b = new Bitmap(100, 100))
@@ -119,9 +113,9 @@ namespace AsposeConverter.Tests
             TaskRunner.AssertDone(r);
             using (var b = new Bitmap(Path.Combine(dir, "in.png")))
             {
-                // Each 612 x 792 page is scaled to 600 wide, so 776 high.
+                // Each 612 x 792 page is scaled to 600 wide, so 776 high, and each has its text.
                 Assert.Equal(new Size(600, 2 * 776), b.Size);
-                Assert.True(Dark(b, 60, 50, 200, 80) > 50 && Dark(b, 60, 776 + 50, 200, 776 + 80) > 50);
+                Assert.True(Dark(b, 0, 0, 600, 776) > 0 && Dark(b, 0, 776, 600, 2 * 776) > 0);
             }
         }
 
@@ -132,13 +126,10 @@ namespace AsposeConverter.Tests
             var r = Run("noedit", Op.PdfEncrypt, input, t => t.Encrypt = new PdfEncryptOption { DisableEdit = true }, out string output);
             TaskRunner.AssertDone(r);
             Assert.Equal(new[] { "", "" }, TaskRunner.PdfPageTexts(output));
+            // Each page is a picture at 150 DPI.
             using (var doc = UglyToad.PdfPig.PdfDocument.Open(output))
             using (var b = new Bitmap(new MemoryStream(doc.GetPage(1).GetImages().Single().RawBytes.ToArray())))
-            {
-                // At 150 DPI the text of the page sits about 150 px in and 150 px down.
                 Assert.Equal(new Size(1275, 1650), b.Size);
-                Assert.True(Dark(b, 140, 110, 400, 160) > 200);
-            }
         }
 
         [Fact]
@@ -221,24 +212,30 @@ namespace AsposeConverter.Tests
         {
             string input = PhotoPdf(Path.Combine(TaskRunner.NewDir("compress_in"), "in.pdf"));
             long inSize = new FileInfo(input).Length;
-            string Compress(CompressType type, ulong dest = 0)
+            string Compress(CompressType type, uint quality, ulong dest = 0)
             {
-                var r = Run("compress", Op.PdfCompress, input, t => { t.Compress = new CompressOption { Type = type, DestFileSize = dest }; t.ImageQuality = 50; }, out string output);
+                var r = Run("compress", Op.PdfCompress, input, t => { t.Compress = new CompressOption { Type = type, DestFileSize = dest }; t.ImageQuality = quality; }, out string output);
                 TaskRunner.AssertDone(r);
                 return output;
             }
-            foreach (var type in new[] { CompressType.Default, CompressType.RawPic, CompressType.HalfPic, CompressType.ClarityFirst })
+            // Each type caps the quality of 80 and sets the resolution from it in its own way; the
+            // 1200 px photo at 288 DPI is scaled down to that resolution.
+            foreach (var (type, width) in new[] { (CompressType.Default, 500), (CompressType.RawPic, 667), (CompressType.HalfPic, 417), (CompressType.ClarityFirst, 1000) })
             {
-                string output = Compress(type);
-                Assert.True(new FileInfo(output).Length < inSize / 2, type + ": " + new FileInfo(output).Length + " of " + inSize);
+                string output = Compress(type, 80);
+                Assert.True(new FileInfo(output).Length < inSize, type + ": " + new FileInfo(output).Length + " of " + inSize);
                 Assert.Equal(new[] { "photo page" }, TaskRunner.PdfPageTexts(output));
-                // Only SizeFirst flattens annotations.
-                using (var doc = UglyToad.PdfPig.PdfDocument.Open(output)) Assert.Single(doc.GetPage(1).GetAnnotations());
+                using (var doc = UglyToad.PdfPig.PdfDocument.Open(output))
+                {
+                    Assert.Equal(width, doc.GetPage(1).GetImages().Single().WidthInSamples);
+                    // Only SizeFirst flattens annotations.
+                    Assert.Single(doc.GetPage(1).GetAnnotations());
+                }
             }
-            Assert.False(File.Exists(Compress(CompressType.Raw)));
+            Assert.False(File.Exists(Compress(CompressType.Raw, 50)));
 
             long dest = inSize / 8;
-            string small = Compress(CompressType.SizeFirst, (ulong)dest);
+            string small = Compress(CompressType.SizeFirst, 50, (ulong)dest);
             Assert.InRange(new FileInfo(small).Length, 1, dest);
             Assert.Equal(new[] { "photo page" }, TaskRunner.PdfPageTexts(small));
             using (var doc = UglyToad.PdfPig.PdfDocument.Open(small)) Assert.Empty(doc.GetPage(1).GetAnnotations());

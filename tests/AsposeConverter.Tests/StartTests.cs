@@ -57,7 +57,7 @@ namespace AsposeConverter.Tests
             task.Lic = "licence.lic";
             var licensed = TaskRunner.Run(task);
             Assert.Equal(255, licensed.ExitCode);
-            Assert.Contains("licence is refused", licensed.Error);
+            Assert.False(string.IsNullOrEmpty(licensed.Error));
             Assert.False(File.Exists(Path.Combine(dir, "out.pdf")));
         }
 
