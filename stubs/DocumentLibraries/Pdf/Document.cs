@@ -5,8 +5,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
+using UglyToad.PdfPig.Filters;
+using UglyToad.PdfPig.Tokens;
 using PigDocument = UglyToad.PdfPig.PdfDocument;
 
 namespace Aspose.Pdf
@@ -110,6 +113,7 @@ namespace Aspose.Pdf
             {
                 var options = new UglyToad.PdfPig.ParsingOptions();
                 if (Password != null) options.Password = Password;
+                options.FilterProvider = PigFilters.Instance;
                 pig = PigDocument.Open(ToBytes(), options);
                 pigVersion = Version;
             }
@@ -122,6 +126,31 @@ namespace Aspose.Pdf
         }
 
         public void Dispose() { }
+
+        /// <summary>
+        /// PdfPig's filters with ASCII85 decoded by PDFsharp: PdfPig's own does not end on streams
+        /// of a megabyte or more, such as the pictures reportlab stores as ASCII85 + Flate.
+        /// </summary>
+        sealed class PigFilters : IFilterProvider, IFilter
+        {
+            internal static readonly PigFilters Instance = new PigFilters();
+
+            IReadOnlyList<IFilter> Swap(IReadOnlyList<IFilter> filters)
+            {
+                return filters.Select(f => f is Ascii85Filter ? this : f).ToList();
+            }
+
+            public IReadOnlyList<IFilter> GetFilters(DictionaryToken dictionary) { return Swap(DefaultFilterProvider.Instance.GetFilters(dictionary)); }
+            public IReadOnlyList<IFilter> GetNamedFilters(IReadOnlyList<NameToken> names) { return Swap(DefaultFilterProvider.Instance.GetNamedFilters(names)); }
+            public IReadOnlyList<IFilter> GetAllFilters() { return Swap(DefaultFilterProvider.Instance.GetAllFilters()); }
+
+            public bool IsSupported { get { return true; } }
+
+            public Memory<byte> Decode(Memory<byte> input, DictionaryToken streamDictionary, IFilterProvider filterProvider, int filterIndex)
+            {
+                return PdfSharp.Pdf.Filters.Filtering.Decode(input.ToArray(), "/ASCII85Decode");
+            }
+        }
     }
 
     public partial class PageCollection : IEnumerable<Page>
