@@ -311,21 +311,29 @@ namespace AsposeConverter.Tests
         {
             string dir = TaskRunner.NewDir("extractpic");
             string input = Path.Combine(dir, "pics.pdf");
-            var sizes = new[] { new Size(40, 30), new Size(50, 20), new Size(25, 35) };
+            var sizes = new[] { new Size(40, 30), new Size(50, 20), new Size(1000, 1000) };
             using (var doc = new PdfSharp.Pdf.PdfDocument())
             {
                 PdfPage first = doc.AddPage(), second = doc.AddPage();
                 for (int i = 0; i < sizes.Length; i++)
                 {
-                    // The second picture is a JPEG, stored as ASCII85 and DCT as several PDF writers do.
+                    // The second picture is a JPEG.
                     string file = MakeImage(Path.Combine(dir, "src" + i + (i == 1 ? ".jpg" : ".png")), sizes[i].Width, sizes[i].Height, Color.Green, i == 1 ? ImageFormat.Jpeg : ImageFormat.Png);
                     using (XGraphics gfx = XGraphics.FromPdfPage(i < 2 ? first : second))
                         gfx.DrawImage(XImage.FromFile(file), 50 + 100 * i, 50, 80, 60);
                 }
-                foreach (PdfDictionary jpeg in doc.Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => d.Elements.GetName("/Filter") == "/DCTDecode").ToList())
+                // Every picture is stored behind ASCII85, as several PDF writers do; the third is noise,
+                // so that its stream (3.75 MB) shows a decoder slow on large streams.
+                foreach (PdfDictionary image in doc.Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => d.Elements.GetName("/Subtype") == "/Image").ToList())
                 {
-                    jpeg.Stream.Value = PdfSharp.Pdf.Filters.Filtering.Ascii85Decode.Encode(jpeg.Stream.Value);
-                    jpeg.Elements["/Filter"] = new PdfArray(doc, new PdfName("/ASCII85Decode"), new PdfName("/DCTDecode"));
+                    if (image.Elements.GetInteger("/Width") == 1000)
+                    {
+                        var noise = new byte[1000 * 1000 * 3];
+                        new Random(1).NextBytes(noise);
+                        image.Stream.Value = new PdfSharp.Pdf.Filters.FlateDecode().Encode(noise);
+                    }
+                    image.Stream.Value = PdfSharp.Pdf.Filters.Filtering.Ascii85Decode.Encode(image.Stream.Value);
+                    image.Elements["/Filter"] = new PdfArray(doc, new PdfName("/ASCII85Decode"), new PdfName(image.Elements.GetName("/Filter")));
                 }
                 doc.Save(input);
             }
@@ -334,7 +342,7 @@ namespace AsposeConverter.Tests
                 string output = Path.Combine(dir, "out" + ext);
                 var task = TaskRunner.Task(dir, Op.PdfExtractPic, input, output);
                 task.DestExtentions = ext;
-                TaskRunner.AssertDone(TaskRunner.Run(task));
+                TaskRunner.AssertDone(TaskRunner.Run(task, p => { if (!p.WaitForExit(60000)) p.Kill(); }));
                 string[] names = { "img_1_1", "img_1_2", "img_2_1" };
                 Assert.Equal(names.Select(n => n + (ext == "" ? ".png" : ".jpg")), Directory.GetFiles(output).Select(Path.GetFileName).OrderBy(n => n));
                 for (int i = 0; i < names.Length; i++)

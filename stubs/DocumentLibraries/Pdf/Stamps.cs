@@ -126,6 +126,8 @@ namespace Aspose.Pdf
         /// </summary>
         public void AddStamp(Stamp stamp)
         {
+            // An empty text draws nothing: no content stream is added for it.
+            if (stamp is TextStamp text && string.IsNullOrEmpty(text.Value)) return;
             PdfSharp.Pdf.PdfPage pdfPage = PdfPage;
             Rectangle box = CropBox;
             int turn = (int)Rotate;
