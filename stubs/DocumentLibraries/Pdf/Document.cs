@@ -148,7 +148,9 @@ namespace Aspose.Pdf
 
             public Memory<byte> Decode(Memory<byte> input, DictionaryToken streamDictionary, IFilterProvider filterProvider, int filterIndex)
             {
-                return PdfSharp.Pdf.Filters.Filtering.Decode(input.ToArray(), "/ASCII85Decode");
+                // PDFsharp's needs the end mark "~>", which PdfPig's reads without.
+                try { return PdfSharp.Pdf.Filters.Filtering.Decode(input.ToArray(), "/ASCII85Decode"); }
+                catch (ArgumentException) { return new Ascii85Filter().Decode(input, streamDictionary, filterProvider, filterIndex); }
             }
         }
     }
