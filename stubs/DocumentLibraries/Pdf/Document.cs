@@ -131,7 +131,7 @@ namespace Aspose.Pdf
         /// PdfPig's filters with ASCII85 decoded by PDFsharp: PdfPig's own does not end on streams
         /// of a megabyte or more, such as the pictures reportlab stores as ASCII85 + Flate.
         /// </summary>
-        sealed class PigFilters : IFilterProvider, IFilter
+        internal sealed class PigFilters : IFilterProvider, IFilter
         {
             internal static readonly PigFilters Instance = new PigFilters();
 

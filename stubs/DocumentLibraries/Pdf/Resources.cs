@@ -3,8 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using UglyToad.PdfPig.Tokens;
+using UglyToad.PdfPig.Filters;
 
 namespace Aspose.Pdf
 {
@@ -69,19 +68,18 @@ namespace Aspose.Pdf
 
         /// <summary>
         /// A PDF image as an encoded picture: PdfPig's PNG of its own pixels where it can decode
-        /// them; a JPEG (DCT) image is its stream passed through the filters before DCTDecode
-        /// (PDFsharp's decoders, as PdfPig's ASCII85 is slow on large streams).
+        /// them; a JPEG (DCT) image is its stream passed through the filters before DCTDecode,
+        /// those the document's PdfPig reading uses.
         /// </summary>
         internal static byte[] Picture(UglyToad.PdfPig.Content.IPdfImage image)
         {
             byte[] png;
             if (image.TryGetPng(out png)) return png;
-            byte[] data = image.RawBytes.ToArray();
-            image.ImageDictionary.TryGet(NameToken.Filter, out IToken filter);
-            var names = ((filter as ArrayToken)?.Data ?? new[] { filter }).OfType<NameToken>().Select(n => n.Data).ToList();
-            foreach (string name in names.Take(names.IndexOf("DCTDecode")))
-                data = PdfSharp.Pdf.Filters.Filtering.Decode(data, "/" + name);
-            return data;
+            Memory<byte> data = image.RawBytes.ToArray();
+            var filters = Document.PigFilters.Instance.GetFilters(image.ImageDictionary);
+            for (int i = 0; i < filters.Count && !(filters[i] is DctDecodeFilter); i++)
+                data = filters[i].Decode(data, image.ImageDictionary, Document.PigFilters.Instance, i);
+            return data.ToArray();
         }
 
         public string Name { get; }
