@@ -86,28 +86,30 @@ namespace AsposeConverter
             m_sf.WriteLogFile("Create TempPath " + m_tempPath+" Succeed!");
 
             string strExt = Path.GetExtension(m_sf.m_strInputFilePath).ToLower().Trim('.');
-            FileStream opFilestrm = new FileStream(m_sf.m_strInputFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             string strError = "";
 
-            if (strExt == "ppt" || strExt =="pptx")
+            using (FileStream opFilestrm = new FileStream(m_sf.m_strInputFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
-                Presentation doc = new Presentation(opFilestrm);
-                strError = CompressPpt(doc, sf.m_option.Compress.Type, sf.m_option.ImageQuality, sf.m_strOutputFilePath);
-            }
-            else if( strExt == "xls" || strExt =="xlsx")
-            {
-                Workbook doc = new Workbook(opFilestrm);
-                strError = CompressExcel(doc, sf.m_option.Compress.Type, sf.m_option.ImageQuality, sf.m_strOutputFilePath);
-            }
-            else if( strExt == "doc" || strExt == "docx")
-            {
-                Aspose.Words.Document doc = new Aspose.Words.Document(opFilestrm);
-                strError = CompressWord(doc, sf.m_option.Compress.Type, sf.m_option.ImageQuality, sf.m_strOutputFilePath);
-            }
-            else
-            {
-                m_sf.WriteLogFile("错误的源文件后缀!" + strExt);
-                return;
+                if (strExt == "ppt" || strExt =="pptx")
+                {
+                    Presentation doc = new Presentation(opFilestrm);
+                    strError = CompressPpt(doc, sf.m_option.Compress.Type, sf.m_option.ImageQuality, sf.m_strOutputFilePath);
+                }
+                else if( strExt == "xls" || strExt =="xlsx")
+                {
+                    Workbook doc = new Workbook(opFilestrm);
+                    strError = CompressExcel(doc, sf.m_option.Compress.Type, sf.m_option.ImageQuality, sf.m_strOutputFilePath);
+                }
+                else if( strExt == "doc" || strExt == "docx")
+                {
+                    Aspose.Words.Document doc = new Aspose.Words.Document(opFilestrm);
+                    strError = CompressWord(doc, sf.m_option.Compress.Type, sf.m_option.ImageQuality, sf.m_strOutputFilePath);
+                }
+                else
+                {
+                    m_sf.WriteLogFile("错误的源文件后缀!" + strExt);
+                    return;
+                }
             }
 
             if (strError.Length > 0)
@@ -160,7 +162,10 @@ namespace AsposeConverter
                                 using (MemoryStream msOut = new MemoryStream())
                                 {
                                     img.Save(msOut, jgpEncoder, myEncoderParameters);
-                                    q.ReplaceImage(msOut.ToArray());
+                                    // As for Excel, only a smaller JPEG replaces the picture, and
+                                    // a picture with transparency keeps its own format.
+                                    if (msOut.Length < ms.Length && !System.Drawing.Image.IsAlphaPixelFormat(img.PixelFormat))
+                                        q.ReplaceImage(msOut.ToArray());
                                 }
                             }
                         }
@@ -226,7 +231,7 @@ namespace AsposeConverter
                                     using (MemoryStream msOut = new MemoryStream())
                                     {
                                         img.Save(msOut, jgpEncoder, myEncoderParameters);
-                                        if (msOut.Length < msx.Length)
+                                        if (msOut.Length < msx.Length && !System.Drawing.Image.IsAlphaPixelFormat(img.PixelFormat))
                                         {
                                             m_sf.WriteLogFile(string.Format("压缩后大小{0} 小于原图大小 {1}，替换之!", msOut.Length, msx.Length));
                                             pic.Data = msOut.ToArray();
@@ -313,7 +318,8 @@ namespace AsposeConverter
                             {
                                 img.Save(msOut, jgpEncoder, myEncoderParameters);
                                 msOut.Position = 0;
-                                shp.ImageData.SetImage(msOut);
+                                if (msOut.Length < ms.Length && !System.Drawing.Image.IsAlphaPixelFormat(img.PixelFormat))
+                                    shp.ImageData.SetImage(msOut);
                             }
                         }
                     }

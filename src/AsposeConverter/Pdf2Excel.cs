@@ -162,6 +162,7 @@ namespace AsposeConverter
                                 // correct when the first Read returns the whole file.
                                 offset += fs.Read(btDate, 0, (int)fs.Length);
                             } while (offset < fs.Length);
+                            fs.Close();
 
                             string text = new UTF8Encoding().GetString(btDate);
                             string[] info = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
@@ -308,10 +309,12 @@ namespace AsposeConverter
 
             for (int i = 0; i < bookNodes.Count; i++)
             {
-                // When pages were merged into one entry, every XML page falls back to entry 0, so
-                // all nodes land in the single merged layout. Without merging, a page missing from
-                // tableLayoutInfos (no table info read) also falls back to entry 0.
-                TableLayoutInfo tableLayoutInfo = (i < tableLayoutInfos.Count()) ? tableLayoutInfos[i] : tableLayoutInfos[0];
+                // Each XML page takes the entry of its own page number. When pages were merged into
+                // one entry, every XML page falls back to entry 0, so all nodes land in the single
+                // merged layout. Without merging, a page missing from tableLayoutInfos (no table
+                // info read) also falls back to entry 0.
+                int layoutIdx = tableLayoutInfos.FindIndex(t => t.pageNo == i + 1);
+                TableLayoutInfo tableLayoutInfo = (layoutIdx >= 0) ? tableLayoutInfos[layoutIdx] : tableLayoutInfos[0];
                 XmlElement node = (XmlElement)bookNodes.Item(i);
                 try
                 {
@@ -390,15 +393,14 @@ namespace AsposeConverter
                                 }
                         }
                     }
-                    if (i < allPageHeights.Length)
-                        pageTotalHeight += allPageHeights[i];
-                    
-
                 }
                 catch (Exception ex)
                 {
                     Program.sf.WriteLogFile(ex.ToString());
                 }
+                // Added after the catch, so a node that fails to parse does not shift later pages.
+                if (i < allPageHeights.Length)
+                    pageTotalHeight += allPageHeights[i];
             }
 
             TableLayoutInfo[] tlInfos = tableLayoutInfos.ToArray();
@@ -1115,14 +1117,22 @@ namespace AsposeConverter
                         {
                             int row = yDict[findRect.Y];
                             int col = xDict[findRect.X];
-                            if (node.type == XmlNodeType.XNT_IMG)
+                            // A picture or colour that fails is logged and only that node is lost.
+                            try
                             {
-                                AddImg(ref worksheet, row, col, (int)findRect.X, (int)findRect.Y, node.imgSrc, realRect.X, realRect.Y, realRect.Width, realRect.Height);
-                            }
+                                if (node.type == XmlNodeType.XNT_IMG)
+                                {
+                                    AddImg(ref worksheet, row, col, (int)findRect.X, (int)findRect.Y, node.imgSrc, realRect.X, realRect.Y, realRect.Width, realRect.Height);
+                                }
 
-                            if (node.type == XmlNodeType.XNT_TEXT)
+                                if (node.type == XmlNodeType.XNT_TEXT)
+                                {
+                                    AddText(ref cells, row, col, node.content, (node.fontSize > 0) ? (float)node.fontSize : 11, node.fontColor);
+                                }
+                            }
+                            catch (Exception ex)
                             {
-                                AddText(ref cells, row, col, node.content, (float)node.fontSize, node.fontColor);
+                                Program.sf.WriteLogFile(ex.ToString());
                             }
                         }
                     }

@@ -55,7 +55,13 @@ namespace AsposeConverter
                                 // phase.
                                 base_Progress = SubProgress;
                                 msf.SetPercent(value, base_Progress, SubProgress, false);
-                                st = FakeStatus.RunFake;
+                                // Only a phase still starting moves on to RunFake, so an EndFake
+                                // that Compress set meanwhile is never overwritten.
+                                lock (msf)
+                                {
+                                    if (st == FakeStatus.StartFake)
+                                        st = FakeStatus.RunFake;
+                                }
                                 break;
                             }
                         case FakeStatus.RunFake:
@@ -163,14 +169,15 @@ namespace AsposeConverter
                 Program.sf.WriteLogFile(string.Format("压缩 ImageQuality：{0} MaxResolution：{1}", oo.ImageCompressionOptions.ImageQuality, oo.ImageCompressionOptions.MaxResolution));
                 doc.OptimizeResources(oo);
                 doc.Save(outputPath);
-                // The document is disposed only after a successful save. An empty return means
-                // success; otherwise it holds the exception text, and callers log it and skip the
-                // output path.
+                // The document is disposed after the save, or after a failure. An empty return
+                // means success; otherwise it holds the exception text, and callers log it and
+                // skip the output path.
                 doc.Dispose();
             }
             catch (Exception e)
             {
                 ret = e.ToString();
+                doc.Dispose();
             }
 
             return ret;
@@ -246,6 +253,7 @@ namespace AsposeConverter
                         // shows one image edge to edge.
                         pagimg.SetPageSize(imgNew.Width, imgNew.Height);
                         double wxim = imgNew.Width, hxim = imgNew.Height;
+                        imgNew.Dispose();
                         pagimg.Resources.Images.Add(imgStream); //将图像添加到页面
                         pagimg.Contents.Add(new Aspose.Pdf.Operators.GSave()); //将零个图形状态对象添加到图形状态堆栈
                         Rectangle rect1 = new Rectangle(0, h, wxim, hxim); //创建矩形，并指定图像显示位置
@@ -460,6 +468,7 @@ namespace AsposeConverter
                         }
 
                         OtherCompress(ref pdfDoc, sf, tempPath, ref compressPaths, onlyHasImg);
+                        pdfDoc.Dispose();
                         string minSize = ChooseFirstMinSizeFile(compressPaths, fileSize);
                         if (minSize.Length > 0)
                         {
@@ -471,7 +480,7 @@ namespace AsposeConverter
                             sf.WriteStatusFile();
                         }
                     }
-                    st = FakeStatus.EndFake;
+                    lock (sf) st = FakeStatus.EndFake;
                     sf.SetPercent(1, 1, 30, true);
                 }
                 else
@@ -535,6 +544,7 @@ namespace AsposeConverter
                             Pdf2DocCompress(ref docOto2, Convert.ToInt32(sf.m_option.ImageQuality), outCompressPDF_Doc);
                             compressPaths.Add(outCompressPDF_Doc);
                         }
+                        docOto2.Dispose();
                     }
 
                     // The smallest non-empty candidate wins, whether it came from optimization or
@@ -549,7 +559,7 @@ namespace AsposeConverter
                         sf.m_strErrorInfo = "Compress Failed!";
                         sf.WriteStatusFile();
                     }
-                    st = FakeStatus.EndFake;
+                    lock (sf) st = FakeStatus.EndFake;
                     sf.SetPercent(1, 1, 30, true);
                 }
                 // The phases add up to 20 + 40 + 30 + 10 = 100 percent.
@@ -559,7 +569,7 @@ namespace AsposeConverter
             {
                 // This ends the progress thread, which would otherwise keep polling after the
                 // failure.
-                st = FakeStatus.EndFake;
+                lock (sf) st = FakeStatus.EndFake;
                 sf.WriteLogFile(e.ToString());
                 sf.m_strErrorInfo = e.ToString();
                 sf.WriteStatusFile();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using Aspose.Cells;
 using Aspose.Slides;
 using Aspose.Words;
@@ -178,8 +179,11 @@ namespace AsposeConverter
             if (extname == "tiff" || extname == "tif")
             {
                 // For TIFF output the selected pages are reloaded into one document and written as
-                // a single multi-page file, so m_stPages is not used in this branch.
+                // a single multi-page file, so m_stPages is not used in this branch; the reloaded
+                // document gets the watermark again.
                 m_pdf = ConverterHelper.GetSelectedPagesDocument(m_sf.m_strInputFilePath, m_sf.m_strPassword, m_sf.m_strPages);
+                if (watermark.Length > 0)
+                    ConverterHelper.AddImgWaterMark(m_pdf, watermark);
                 TiffSettings tiffSetting = new TiffSettings() 
                 {
                     Compression = Aspose.Pdf.Devices.CompressionType.LZW,
@@ -244,7 +248,7 @@ namespace AsposeConverter
                                         device_tiff.RenderingOptions.DefaultFontName = "SimSun";
                                         // The start and end page arguments render page i into this
                                         // page's own file.
-                                        device_tiff.Process(m_pdf, i, (i+1), file);
+                                        device_tiff.Process(m_pdf, i, i, file);
                                         break;
                                 }
                                 file.Close();
@@ -285,13 +289,12 @@ namespace AsposeConverter
             int endpage = m_pdf.Pages.Count;
             int pagecount = m_pdf.Pages.Count;
             var slt = m_sf.m_strPages.ToLower();
-            // Any selection other than "all" must be a single "start-end" range here; a list or
-            // single page is not handled, unlike the page set parsed in Pdf2Others.
+            // Any selection other than "all" runs from its first to its last page of the set
+            // parsed in Pdf2Others; pages between them that it leaves out are not rendered.
             if (slt != "all")
             {
-                var slts = slt.Split(new char[] { '-' });
-                startpage = Convert.ToInt32(slts[0]);
-                endpage = Convert.ToInt32(slts[1]);
+                startpage = m_stPages.Min();
+                endpage = m_stPages.Max();
                 pagecount = endpage - startpage + 1;
             }
             // maxPage caps how many pages go into the long image; with pages "3-20" and maxPage
@@ -300,6 +303,7 @@ namespace AsposeConverter
             //--------------------------------------
             for (int i = startpage; i <= endpage; i++)
             {
+                if (!m_stPages.Contains(i)) continue;
                 string targetFilepath = System.IO.Path.Combine(m_tempPath, Convert.ToString(i) + "." + extname);
                 try
                 {
@@ -336,7 +340,7 @@ namespace AsposeConverter
                             case "tiff":
                                 TiffDevice device_tiff = new TiffDevice(new Resolution(resolution));
                                 device_tiff.RenderingOptions.DefaultFontName = "SimSun";
-                                device_tiff.Process(m_pdf, i, i + 1, file);
+                                device_tiff.Process(m_pdf, i, i, file);
                                 break;
                         }
                         file.Close();
@@ -700,9 +704,7 @@ namespace AsposeConverter
                         { 
                             ExcelSaveOptions excelSaveOptions = new ExcelSaveOptions();
                             SetOption(excelSaveOptions);
-                            // This save passes the format value rather than the options object
-                            // prepared just above, so those options are not applied here.
-                            pdftemp.Save(filepath_temp, savefmt); 
+                            pdftemp.Save(filepath_temp, excelSaveOptions); 
                         }
                         ret.Add(filepath_temp);
                     }
@@ -749,7 +751,7 @@ namespace AsposeConverter
             // the final progress and log entries.
             try
             {
-                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(targetFilePath)); //---创建目标目录
+                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(targetFilePath))); //---创建目标目录
                 var targs = GetTargetFileFormat(targetFilePath);
                 // A single Excel chunk with sheet merging off is copied as is, with no conversion
                 // through Cells.
@@ -858,6 +860,7 @@ namespace AsposeConverter
                                     {
                                         outpres.Slides.AddClone(s);
                                     }
+                                    temppres.Dispose();
                                 }
                                 idxcount += 1;
                                 m_sf.SetPercent(idxcount, splits.Count, 20, false);

@@ -102,7 +102,8 @@ namespace AsposeConverter
                     int nCurIntervalStart = 0;
                     // Interval ends are page numbers: pages in (start, end] go to the current
                     // file. After the listed ends are used up, the rest of the document forms the
-                    // last interval.
+                    // last interval. Ends that the next chosen page lies beyond are passed over,
+                    // and an interval with no chosen page writes no file.
                     int nCurIntervalEnd = vt[nCurSeq];
                     int nSplitCount = 0;
 
@@ -119,14 +120,19 @@ namespace AsposeConverter
                         }
                         else if (i > nCurIntervalEnd)
                         {
-                            ++nSplitCount;
-                            string strTmpPath = Path.Combine(sf.m_strOutputFilePath, strFileName) + "_" + nSplitCount + ".pdf";
-                            outDoc.Save(strTmpPath);
+                            if (outDoc.Pages.Count > 0)
+                            {
+                                ++nSplitCount;
+                                string strTmpPath = Path.Combine(sf.m_strOutputFilePath, strFileName) + "_" + nSplitCount + ".pdf";
+                                outDoc.Save(strTmpPath);
+                            }
                             outDoc.Dispose();
                             outDoc = new Document();
                             outDoc.Pages.Add(doc.Pages[i]);
 
                             ++nCurSeq;
+                            while (nCurSeq < vt.Count && vt[nCurSeq] < i)
+                                ++nCurSeq;
                             if (nCurSeq < vt.Count)
                             {
                                 nCurIntervalStart = nCurIntervalEnd;
@@ -477,12 +483,15 @@ namespace AsposeConverter
                             img.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                             System.Drawing.Image ig = System.Drawing.Image.FromStream(ms);
                             AppendImage(ref doc, ref ig, pageSize, pageDirection, borderType);
+                            ig.Dispose();
+                            ms.Dispose();
                         }
                     }
                     else
                     {
                         AppendImage(ref doc, ref img, pageSize, pageDirection, borderType);
                     }
+                    img.Dispose();
                     sf.SetPercent(i + 1, lstStrInputFilePath.Count, 60, false);
                 }
 
@@ -569,7 +578,7 @@ namespace AsposeConverter
                 string strWidth = sf.m_option.PdfMerge.FitWidth;
                 string strHeight = sf.m_option.PdfMerge.FitHeight;
                 // An empty or "0" value means no fit on that side. An unknown name becomes the A4
-                // size, and a side left empty is passed as 0.
+                // size, and a side left empty or "0" is passed as 0.
                 bool bSetFitSize = (strWidth.Length > 0 && strWidth != "0") || (strHeight.Length > 0 && strHeight != "0");
                 if (bSetFitSize)
                 {
@@ -604,11 +613,11 @@ namespace AsposeConverter
 
                     double PageSizeWidth = 0;
                     double PageSizeHeight = 0;
-                    if (strWidth.Length > 0 && !dicWidth.TryGetValue(strWidth, out PageSizeWidth))
+                    if (strWidth.Length > 0 && strWidth != "0" && !dicWidth.TryGetValue(strWidth, out PageSizeWidth))
                     {
                         PageSizeWidth = Aspose.Pdf.PageSize.A4.Width; // default A4
                     }
-                    if (strHeight.Length > 0 && !dicHeight.TryGetValue(strHeight, out PageSizeHeight))
+                    if (strHeight.Length > 0 && strHeight != "0" && !dicHeight.TryGetValue(strHeight, out PageSizeHeight))
                     {
                         PageSizeHeight = Aspose.Pdf.PageSize.A4.Height; // default A4
                     }
@@ -767,13 +776,13 @@ namespace AsposeConverter
                         FileStream fs;
                         if (sf.m_option.DestExtentions == ".jpg")
                         {
-                            fs = new FileStream(sf.m_strOutputFilePath + @"\img_" + pageIndex + "_" + imgIndex + ".jpg", FileMode.Create);
-                            image.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            using (fs = new FileStream(sf.m_strOutputFilePath + @"\img_" + pageIndex + "_" + imgIndex + ".jpg", FileMode.Create))
+                                image.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         else
                         {
-                            fs = new FileStream(sf.m_strOutputFilePath + @"\img_" + pageIndex + "_" + imgIndex + ".png", FileMode.Create);
-                            image.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+                            using (fs = new FileStream(sf.m_strOutputFilePath + @"\img_" + pageIndex + "_" + imgIndex + ".png", FileMode.Create))
+                                image.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
                         }
                         fs.Close();
                     }
@@ -872,13 +881,14 @@ namespace AsposeConverter
                                 double dDocW = doc.Pages[i].CropBox.Width;
 
                                 txtStamp.Width = dDocW + dDocH;
+                                Aspose.Pdf.Rotation pageRotate = doc.Pages[i].Rotate;
                                 
                                 // 如果旋转角度为横向，则重置文档方向
                                 {
                                     // For angles near 90 or 270 the page is rotated temporarily,
                                     // the remaining angle is applied to the stamp, and width and
-                                    // height are swapped for the layout. Rotate is reset to None
-                                    // after the stamps are added.
+                                    // height are swapped for the layout. The page's own rotation
+                                    // is set back after the stamps are added.
                                     if (fRotate > 45 && fRotate < 135)
                                     {
                                         doc.Pages[i].Rotate = Aspose.Pdf.Rotation.on90;
@@ -927,7 +937,7 @@ namespace AsposeConverter
                                     doc.Pages[i].AddStamp(txtStamp);
                                 }
                                 // 还原文档方向
-                                doc.Pages[i].Rotate = Aspose.Pdf.Rotation.None;
+                                doc.Pages[i].Rotate = pageRotate;
                                 // 设置进度
                                 sf.SetPercent(i, nPageCount, 80, false);
                             }
@@ -935,15 +945,9 @@ namespace AsposeConverter
                         default:
                             txtStamp.VerticalAlignment = VerticalAlignment.Center;
                             txtStamp.HorizontalAlignment = HorizontalAlignment.Center;
-                            for (int i = 1; i <= doc.Pages.Count; i++)
-                            {
-                                doc.Pages[i].AddStamp(txtStamp);
-                            }
                             break;
                     }
-                    // The text stamp is added to every page here for every position but Tile. For
-                    // the default position this runs after the loop above, so those pages get the
-                    // stamp twice.
+                    // The text stamp is added to every page here for every position but Tile.
                     if (sf.m_option.WaterMark.Pos != WaterMark.Types.Postion.Tile)
                     {
                         for (int i = 1; i <= doc.Pages.Count; i++)
@@ -1011,15 +1015,11 @@ namespace AsposeConverter
                             break;
                         case WaterMark.Types.Postion.Tile:
                             break;
-                        // For the default position the image stamp is added here at its natural
-                        // size, and the loop below adds it again, resized, to every page.
+                        // For the default position the image stamp is centred; the loop below adds
+                        // it, resized, to every page.
                         default:
                             imgStamp.VerticalAlignment = VerticalAlignment.Center;
                             imgStamp.HorizontalAlignment = HorizontalAlignment.Center;
-                            for (int i = 1; i <= doc.Pages.Count; i++)
-                            {
-                                doc.Pages[i].AddStamp(imgStamp);
-                            }
                             break;
                     }
 
@@ -1054,6 +1054,7 @@ namespace AsposeConverter
 
                             double dX = doc.Pages[i].CropBox.Width / 2 - imgStamp.Width / 2;
                             double dY = doc.Pages[i].CropBox.Height / 2 - imgStamp.Height / 2;
+                            Aspose.Pdf.Rotation pageRotate = doc.Pages[i].Rotate;
 
                             // 如果旋转角度为横向，则重置文档方向
                             {
@@ -1072,8 +1073,8 @@ namespace AsposeConverter
                                     imgStamp.RotateAngle = (double)fRotate - 270;
                                     dDocH = doc.Pages[i].CropBox.Width;
                                     dDocW = doc.Pages[i].CropBox.Height;
-                                    dX = doc.Pages[i].CropBox.Height / 2 - imgStamp.Height / 2;
-                                    dY = doc.Pages[i].CropBox.Width / 2 - imgStamp.Width / 2;
+                                    dX = doc.Pages[i].CropBox.Height / 2 - imgStamp.Width / 2;
+                                    dY = doc.Pages[i].CropBox.Width / 2 - imgStamp.Height / 2;
                                 }
                             }
 
@@ -1135,7 +1136,7 @@ namespace AsposeConverter
                                     doc.Pages[i].AddStamp(imgStamp);
                                 }
                             }
-                            doc.Pages[i].Rotate = Aspose.Pdf.Rotation.None;
+                            doc.Pages[i].Rotate = pageRotate;
                         }
                         else
                         {

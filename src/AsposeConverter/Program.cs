@@ -50,7 +50,7 @@ namespace AsposeConverter
                             strInputPath = strInputPath.Remove(strInputPath.Length - 1);
                             strInputPath = strInputPath.Remove(0, 1);
                         }
-                        // Remembered so the task file can be deleted after a successful run.
+                        // Remembered so the task file can be deleted after the run.
                         inputTaskFile = strInputPath;
                         StreamReader file = new StreamReader(strInputPath);
                         strInputPath = file.ReadToEnd();
@@ -104,9 +104,8 @@ namespace AsposeConverter
                     try
                     {
                         System.IO.Directory.CreateDirectory(Path.GetDirectoryName(sf.m_strLogPath));
-                        // OpenOrCreate does not truncate, so a shorter log overwrites the start of
-                        // an older one and leaves its tail.
-                        sf.m_log = new System.IO.FileStream(sf.m_strLogPath, System.IO.FileMode.OpenOrCreate);
+                        // Create truncates, so a log from an earlier run leaves no tail behind.
+                        sf.m_log = new System.IO.FileStream(sf.m_strLogPath, System.IO.FileMode.Create);
                     }
                     catch
                     { }
@@ -118,7 +117,8 @@ namespace AsposeConverter
                 try
                 {
                     string path = Path.GetDirectoryName(sf.m_strOutputFilePath);
-                    if (!Directory.Exists(path))
+                    // A bare file name has no directory part: it lands in the current folder.
+                    if (path.Length > 0 && !Directory.Exists(path))
                     {
                         Directory.CreateDirectory(path);
                     }
@@ -244,6 +244,11 @@ namespace AsposeConverter
                     sf.m_strErrorInfo = ex.ToString();
                     sf.WriteStatusFile();
                     sf.WriteLogFile("AsposeConverter Exception Exit");
+                    // A failed run leaves no task file or temporary folder behind either.
+                    if (System.IO.File.Exists(inputTaskFile))
+                        System.IO.File.Delete(inputTaskFile);
+                    if (Directory.Exists(sf.m_strTempPath))
+                        Directory.Delete(sf.m_strTempPath, true);
                     Environment.Exit(-1);
                 }
                 if (System.IO.File.Exists(inputTaskFile))
@@ -257,7 +262,9 @@ namespace AsposeConverter
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                sf.WriteLogFile(ex.ToString());
+                sf.m_strErrorInfo = ex.ToString();
+                sf.WriteStatusFile();
                 Environment.Exit(-1) ;
             }
             // Explicit exit ends the process even if a foreground thread is still running.

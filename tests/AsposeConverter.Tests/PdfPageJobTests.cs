@@ -85,6 +85,11 @@ namespace AsposeConverter.Tests
             string input = TaskRunner.MakePdf(Path.Combine(dir, "doc.pdf"), Seven);
             TaskRunner.AssertDone(Split(dir, input, "1-3,5-7", SplitType.SplitByPos, "2,5"));
             Assert.Equal(new[] { "p1 p2", "p3 p5", "p6 p7" }, Parts(Path.Combine(dir, "parts"), "doc"));
+            // Chosen pages past several ends go to the part that holds them, and no part is empty.
+            dir = TaskRunner.NewDir("splitskip");
+            input = TaskRunner.MakePdf(Path.Combine(dir, "doc.pdf"), Seven);
+            TaskRunner.AssertDone(Split(dir, input, "5-7", SplitType.SplitByPos, "2,4"));
+            Assert.Equal(new[] { "p5 p6 p7" }, Parts(Path.Combine(dir, "parts"), "doc"));
 
             dir = TaskRunner.NewDir("splitrange");
             input = TaskRunner.MakePdf(Path.Combine(dir, "doc.pdf"), Seven);
@@ -128,6 +133,15 @@ namespace AsposeConverter.Tests
                 Assert.Equal(842 - 36 - 72 * 595 / 612.0, first.StartBaseLine.Y, 0);
                 Assert.Equal(72 * 595 / 300.0, small.StartBaseLine.X, 0);
                 Assert.Equal(14 * 595 / 300.0, small.PointSize, 0);
+            }
+            // A width of "0" fits the height alone: each page keeps its proportions.
+            task.PdfMerge.FitWidth = "0";
+            TaskRunner.AssertDone(TaskRunner.Run(task));
+            using (Pig pdf = Open(output))
+            {
+                Assert.All(pdf.GetPages(), p => Assert.Equal(842, p.Height, 0));
+                Assert.Equal(612 * 842 / 792.0, pdf.GetPage(1).Width, 0);
+                Assert.Equal(300 * 842 / 400.0, pdf.GetPage(3).Width, 0);
             }
         }
 
@@ -279,6 +293,21 @@ namespace AsposeConverter.Tests
             TaskRunner.AssertDone(WaterMark(dir, input, Path.Combine(dir, "image_tile.pdf"), image));
             using (Pig pdf = Open(Path.Combine(dir, "image_tile.pdf")))
                 Assert.True(pdf.GetPage(1).GetImages().Count(i => i.Bounds.Right > 0 && i.Bounds.Left < 612 && i.Bounds.Top > 0 && i.Bounds.Bottom < 792) >= 6);
+
+            // Tiling, text at 90 degrees or a picture, keeps the rotation a page has.
+            string turned = Path.Combine(dir, "turned.pdf");
+            using (var doc = PdfReader.Open(input, PdfDocumentOpenMode.Modify))
+            {
+                doc.Pages[0].Rotate = 90;
+                doc.Save(turned);
+            }
+            foreach (var tile in new[] { text, image })
+            {
+                string output = Path.Combine(dir, "turned_" + tile.Type + ".pdf");
+                TaskRunner.AssertDone(WaterMark(dir, turned, output, tile));
+                using (Pig pdf = Open(output))
+                    Assert.Equal(new[] { 90, 0 }, pdf.GetPages().Select(p => p.Rotation.Value));
+            }
         }
 
         [Fact]

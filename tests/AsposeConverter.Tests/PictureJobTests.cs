@@ -91,6 +91,13 @@ namespace AsposeConverter.Tests
             string[] tif = Pic("tif");
             Assert.Equal(new[] { "in.tif" }, tif.Select(Path.GetFileName));
             using (var b = new Bitmap(tif[0])) Assert.Equal(2, b.GetFrameCount(FrameDimension.Page));
+            // The TIFF's pages are loaded anew, and they too carry the watermark.
+            using (var b = new Bitmap(Pic("tif", 0, mark)[0]))
+                for (int frame = 0; frame < 2; frame++)
+                {
+                    b.SelectActiveFrame(FrameDimension.Page, frame);
+                    Assert.Equal(Color.Red.ToArgb(), b.GetPixel(306, 396).ToArgb());
+                }
         }
 
         [Fact]
@@ -105,18 +112,25 @@ namespace AsposeConverter.Tests
         public void PdfToLongPicStacksUpToMaxPagePages()
         {
             string input = TaskRunner.MakePdf(Path.Combine(TaskRunner.NewDir("long_in"), "in.pdf"), Texts);
-            var r = Run("long", Op.PdfToPic, input, t =>
+            Bitmap Long(string ext, string pages, uint maxPage)
             {
-                t.DestExtentions = "png";
-                t.Pdf2Pic = new Pdf2PicOption { LongImage = true, MaxPage = 2, Resolution = 72 };
-            }, out string dir);
-            TaskRunner.AssertDone(r);
-            using (var b = new Bitmap(Path.Combine(dir, "in.png")))
+                var r = Run("long", Op.PdfToPic, input, t =>
+                {
+                    t.DestExtentions = ext;
+                    t.Pdf2Pic = new Pdf2PicOption { LongImage = true, MaxPage = maxPage, Resolution = 72 };
+                }, out string dir, pages);
+                TaskRunner.AssertDone(r);
+                return new Bitmap(Path.Combine(dir, "in." + ext));
+            }
+            using (var b = Long("png", "all", 2))
             {
                 // Each 612 x 792 page is scaled to 600 wide, so 776 high, and each has its text.
                 Assert.Equal(new Size(600, 2 * 776), b.Size);
                 Assert.True(Dark(b, 0, 0, 600, 776) > 0 && Dark(b, 0, 776, 600, 2 * 776) > 0);
             }
+            // A list stacks the pages it names; a TIFF long image takes the last page too.
+            using (var b = Long("png", "1,3", 10)) Assert.Equal(new Size(600, 2 * 776), b.Size);
+            using (var b = Long("tif", "all", 10)) Assert.Equal(new Size(600, 3 * 776), b.Size);
         }
 
         [Fact]

@@ -83,10 +83,11 @@ namespace Aspose.Pdf.Devices
             using (var file = new FileStream(outputFile, FileMode.Create)) Write(document, 1, document.Pages.Count, file);
         }
 
-        /// <summary>The pages from fromPage up to toPage, toPage not included: (i, i + 1) is page i.</summary>
+        /// <summary>The pages from fromPage to toPage, both included: (i, i) is page i. A page past the end is refused.</summary>
         public void Process(Aspose.Pdf.Document document, int fromPage, int toPage, Stream output)
         {
-            Write(document, fromPage, Math.Max(fromPage, toPage - 1), output);
+            if (toPage > document.Pages.Count) throw new ArgumentOutOfRangeException(nameof(toPage));
+            Write(document, fromPage, toPage, output);
         }
 
         void Write(Aspose.Pdf.Document document, int first, int last, Stream output)

@@ -62,6 +62,8 @@ namespace Aspose.Slides
             Package = PresentationDocument.Open(Stream, true);
         }
 
+        public void Dispose() { Package.Dispose(); }
+
         /// <summary>An empty slide's content.</summary>
         internal static P.Slide EmptySlide() { return new P.Slide("<p:sld " + Ns + ">" + Tree + "<p:clrMapOvr><a:masterClrMapping/></p:clrMapOvr></p:sld>"); }
 
