@@ -16,7 +16,7 @@ namespace AsposeConverter
         {
             while(true)
             {
-                int quit = obnebex.IniHelper.ReadConfig<int>(sf.m_option.ResultFile, "Control", "quit");
+                int quit = Ini.IniHelper.ReadConfig<int>(sf.m_option.ResultFile, "Control", "quit");
                 if (quit != 0)
                 {
                     sf.WriteLogFile("AsposeConverter Manual Exit");

@@ -36,8 +36,8 @@ namespace AsposeConverter
         {
             try
             {
-                obnebex.IniHelper.WriteConfig(m_option.ResultFile, "Result", "percent", m_lfPercent.ToString());
-                obnebex.IniHelper.WriteConfig(m_option.ResultFile, "Result", "error", m_strErrorInfo);
+                Ini.IniHelper.WriteConfig(m_option.ResultFile, "Result", "percent", m_lfPercent.ToString());
+                Ini.IniHelper.WriteConfig(m_option.ResultFile, "Result", "error", m_strErrorInfo);
                 return true;
             }
             catch (Exception ex)

@@ -1,6 +1,6 @@
 using System;
 
-namespace AsposeConverter.obnebex
+namespace AsposeConverter.Ini
 {
     class IniHelper
     {
@@ -19,7 +19,7 @@ namespace AsposeConverter.obnebex
             if (!typeof(T).IsEnum)
                 return (T)Convert.ChangeType(strValue, typeof(T));
             else
-                return (T)Enum.Parse(typeof(T), strValue, true); ;
+                return (T)Enum.Parse(typeof(T), strValue, true);
         }
         /// <summary>
         /// An empty file path makes this a no-op; a missing file is created empty before writing.

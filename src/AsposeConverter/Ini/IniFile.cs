@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 
-namespace AsposeConverter.obnebex
+namespace AsposeConverter.Ini
 {
     /// <summary>
     /// Reads and writes one key of an INI file ([section] then key=value lines, UTF-8). A value
