@@ -127,13 +127,13 @@ namespace AsposeConverter
             else if (pdfCompressType == CompressType.RawPic)
             {
                 // RawPic caps quality at 100, so the largest MaxResolution is 200.
-                oo.ImageCompressionOptions.ImageQuality = (imgQuality) < 100 ? (imgQuality) : 100;
+                oo.ImageCompressionOptions.ImageQuality = imgQuality < 100 ? imgQuality : 100;
                 oo.ImageCompressionOptions.MaxResolution = oo.ImageCompressionOptions.ImageQuality * 2;
             }
             else if (pdfCompressType == CompressType.HalfPic)
             {
                 // HalfPic caps quality at 50, so the largest MaxResolution is 100.
-                oo.ImageCompressionOptions.ImageQuality = (imgQuality) < 50 ? (imgQuality) : 50;
+                oo.ImageCompressionOptions.ImageQuality = imgQuality < 50 ? imgQuality : 50;
                 oo.ImageCompressionOptions.MaxResolution = oo.ImageCompressionOptions.ImageQuality * 2;
             }
             else if (pdfCompressType == CompressType.SizeFirst)
@@ -291,12 +291,12 @@ namespace AsposeConverter
             //先将PDF转为word
             try
             {
-                DocSaveOptions doSP = new DocSaveOptions();
+                DocSaveOptions saveOptions = new DocSaveOptions();
 
                 if (resolution > 0)
                 {
-                    doSP.ImageResolutionX = resolution;
-                    doSP.ImageResolutionY = resolution;
+                    saveOptions.ImageResolutionX = resolution;
+                    saveOptions.ImageResolutionY = resolution;
                 }
                 // The intermediate file is named only by resolution, such as "0.doc" when none is
                 // given, and an existing one is reused. Repeated calls with different JPEG
@@ -305,7 +305,7 @@ namespace AsposeConverter
 
                 if (!File.Exists(tmpDoc))
                 {
-                    pdfDoc.Save(tmpDoc, doSP);
+                    pdfDoc.Save(tmpDoc, saveOptions);
                 }
 
                 Aspose.Words.Document doc = new Aspose.Words.Document(tmpDoc);
@@ -329,17 +329,17 @@ namespace AsposeConverter
             //先将PDF转为ppt
             try
             {
-                PptxSaveOptions doSP = new PptxSaveOptions();
+                PptxSaveOptions saveOptions = new PptxSaveOptions();
 
                 if (resolution > 0)
                 {
-                    doSP.ImageResolution = resolution;
+                    saveOptions.ImageResolution = resolution;
                 }
                 string tmpDoc = Path.Combine(Path.GetDirectoryName(compressOutPath), resolution.ToString() + ".ppt");
 
                 if (!File.Exists(tmpDoc))
                 {
-                    pdfDoc.Save(tmpDoc, doSP);
+                    pdfDoc.Save(tmpDoc, saveOptions);
                 }
 
                 Aspose.Slides.Presentation doc = new Aspose.Slides.Presentation(tmpDoc);
@@ -387,22 +387,22 @@ namespace AsposeConverter
                     // The search range is in steps of gap. The lower index comes from the
                     // requested quality and the upper index is 100/gap = 20. Quality 30 gives
                     // 6..20, and the first mid of 13 tries quality 65.
-                    int maxNum = (min) / gap;
-                    int minNum = 100 / gap;
+                    int lowNum = min / gap;
+                    int highNum = 100 / gap;
                     // A quality below gap gives index 0, which falls back to 6, meaning quality
                     // 30.
-                    if (maxNum > 100 || maxNum <= 0)
+                    if (lowNum > 100 || lowNum <= 0)
                     {
-                        maxNum = 6;
+                        lowNum = 6;
                     }
 
                     SubProgress = 40;
                     st = FakeStatus.StartFake;
-                    while (maxNum <= minNum)
+                    while (lowNum <= highNum)
                     {
                         // This is a binary search on quality. An output larger than the target
                         // lowers the upper index, and a smaller one raises the lower index.
-                        int mid = maxNum + (minNum - maxNum) / 2;
+                        int mid = lowNum + (highNum - lowNum) / 2;
                         string outCompressPDF = Path.Combine(tempPath, "compress_" + (mid * gap).ToString() + ".pdf");
 
                         // A fresh document is loaded on every try, because PdfCompressImplement
@@ -424,11 +424,11 @@ namespace AsposeConverter
                         }
                         else if (outfileSize > fileSize)
                         {
-                            minNum = mid - 1;
+                            highNum = mid - 1;
                         }
                         else
                         {
-                            maxNum = outfileSize > 0 ? mid + 1 : mid + 1;
+                            lowNum = mid + 1;
                         }
                     }
 
@@ -511,14 +511,14 @@ namespace AsposeConverter
                     // the input. An output equal in size to the input is kept as it is.
                     if (compressSize == 0 || compressSize > inFileSize)//压缩无效
                     {
-                        Document docOto2 = ConverterHelper.GetSelectedPagesDocument(sf.m_strInputFilePath,
+                        Document pdfDoc = ConverterHelper.GetSelectedPagesDocument(sf.m_strInputFilePath,
                         sf.m_strPassword, sf.m_strPages);
 
                         bool onlyHasImg = true;
-                        for (int i = 1; i <= docOto2.Pages.Count; ++i)
+                        for (int i = 1; i <= pdfDoc.Pages.Count; ++i)
                         {
                             Aspose.Pdf.Text.TextAbsorber textAbsorber = new Aspose.Pdf.Text.TextAbsorber();
-                            textAbsorber.Visit(docOto2.Pages[i]);
+                            textAbsorber.Visit(pdfDoc.Pages[i]);
                             string extractedText = textAbsorber.Text;
                             if (extractedText.Length > 0)
                             {
@@ -535,16 +535,16 @@ namespace AsposeConverter
                             // The returned error text is not checked here. The file is still
                             // offered as a candidate, and the size filter in
                             // ChooseMinimizeSizeFile drops it if it is missing or empty.
-                            Pdf2ImgCompress(ref docOto2, Convert.ToInt32(sf.m_option.ImageQuality), outCompressPDF_img);
+                            Pdf2ImgCompress(ref pdfDoc, Convert.ToInt32(sf.m_option.ImageQuality), outCompressPDF_img);
                             compressPaths.Add(outCompressPDF_img);
                         }
                         else
                         {
                             string outCompressPDF_Doc = Path.Combine(tempPath, "compressDocPdf.pdf");
-                            Pdf2DocCompress(ref docOto2, Convert.ToInt32(sf.m_option.ImageQuality), outCompressPDF_Doc);
+                            Pdf2DocCompress(ref pdfDoc, Convert.ToInt32(sf.m_option.ImageQuality), outCompressPDF_Doc);
                             compressPaths.Add(outCompressPDF_Doc);
                         }
-                        docOto2.Dispose();
+                        pdfDoc.Dispose();
                     }
 
                     // The smallest non-empty candidate wins, whether it came from optimization or
@@ -584,19 +584,19 @@ namespace AsposeConverter
             int max = Convert.ToInt32(sf.m_option.ImageQuality);
             if (min > max)
                 min = max;
-            int maxNum = (min) / gap;
+            int lowNum = min / gap;
             // The upper index is fixed at 20, that is, quality 100 with a gap of 5.
-            int minNum = 20;
+            int highNum = 20;
 
-            if (maxNum > 100 || maxNum <= 0)
+            if (lowNum > 100 || lowNum <= 0)
             {
-                maxNum = 6;
+                lowNum = 6;
             }
             // The target size comes from the options. Output equal to it stops the search at once.
             long fileSize = Convert.ToInt64(sf.m_option.Compress.DestFileSize);
-            while (maxNum <= minNum)
+            while (lowNum <= highNum)
             {
-                int mid = maxNum + (minNum - maxNum) / 2;
+                int mid = lowNum + (highNum - lowNum) / 2;
                 //压缩处理
                 string outCompressPDF;
                 string ret;
@@ -628,11 +628,11 @@ namespace AsposeConverter
                 }
                 else if (outfileSize > fileSize)
                 {
-                    minNum = mid - 1;
+                    highNum = mid - 1;
                 }
                 else
                 {
-                    maxNum = outfileSize > 0 ? mid + 1 : mid + 1;
+                    lowNum = mid + 1;
                 }
             }
         }
