@@ -22,7 +22,7 @@ namespace AsposeConverter
         public StatusFile m_sf;
         public string m_tempPath;          //rtf分割临时文件夹
         public HashSet<int> m_stPages = new HashSet<int>();        //所有沫页面的集合
-        public int m_pageSplitUnit = 10; //    10  //合并文档时的块大小
+        public int m_pageSplitUnit = 10; //合并文档时的块大小
         private Aspose.Pdf.Rectangle m_maxPageRect = new Aspose.Pdf.Rectangle(0.0, 0.0, 0.0, 0.0);
 
         //////////////////////////////////////////////////////////////////  
@@ -175,7 +175,7 @@ namespace AsposeConverter
             }
             int idx = 1;
             int imgquality = Convert.ToInt32(m_sf.m_option.ImageQuality);
-            int resolution = Convert.ToInt32( m_sf.m_option.Pdf2Pic.Resolution );
+            int resolution = m_sf.m_option.Pdf2Pic.Resolution;
             if (extname == "tiff" || extname == "tif")
             {
                 // For TIFF output the selected pages are reloaded into one document and written as
@@ -369,8 +369,8 @@ namespace AsposeConverter
                     // Each page is scaled to fit within 600 by 1000 pixels while keeping its
                     // aspect ratio; a 2480x3508 page gives zoom min(600/2480, 1000/3508) of about
                     // 0.242, so about 600x850.
-                    if (newimg.Height > 1000) zoom_y = 1000.0 / (double)newimg.Height;
-                    if (newimg.Width > 600) zoom_x = 600.0 / (double)newimg.Width;
+                    if (newimg.Height > 1000) zoom_y = 1000.0 / newimg.Height;
+                    if (newimg.Width > 600) zoom_x = 600.0 / newimg.Width;
                     double zoom = Math.Min(zoom_x, zoom_y);
                     newimg_width = Math.Max(newimg_width, (int)(newimg.Width * zoom));
                     newimg_height += (int)(newimg.Height * zoom);
@@ -396,8 +396,8 @@ namespace AsposeConverter
                     System.Drawing.Image newimg = System.Drawing.Image.FromFile(targetFilepath);
                     Bitmap map1 = new Bitmap(newimg);
                     double zoom_x = 1; double zoom_y = 1;
-                    if (newimg.Height > 1000) zoom_y = 1000.0 / (double)newimg.Height;
-                    if (newimg.Width > 600) zoom_x = 600.0 / (double)newimg.Width;
+                    if (newimg.Height > 1000) zoom_y = 1000.0 / newimg.Height;
+                    if (newimg.Width > 600) zoom_x = 600.0 / newimg.Width;
                     double zoom = Math.Min(zoom_x, zoom_y);
                     int imagex = 0;
                     // Narrower pages are centred horizontally on the canvas.
@@ -414,7 +414,6 @@ namespace AsposeConverter
             m_sf.SetPercent(1, 1, 10, true);
 
             //----save to file
-            System.Drawing.Image img = map;
             ImageFormat imgsavefmt;
             switch (extname)
             {
@@ -428,12 +427,11 @@ namespace AsposeConverter
                 default: imgsavefmt = ImageFormat.Jpeg; break;
             }
             string filepath = System.IO.Path.Combine(m_sf.m_strOutputFilePath, filename) + "." + extname;
-            img.Save(filepath, imgsavefmt);
+            map.Save(filepath, imgsavefmt);
             m_sf.SetPercent(1, 1, 5, true);
 
             //-----dispose resource
             g.Dispose();
-            img.Dispose();
             map.Dispose();
         }
 
@@ -464,7 +462,7 @@ namespace AsposeConverter
             m_sf.SetPercent(1, 1, 10, true);
         }
         //Pdf转换为html文档
-        private void ShowProgressOnConsole(UnifiedSaveOptions.ProgressEventHandlerInfo eventInfo)
+        private void ShowProgress(UnifiedSaveOptions.ProgressEventHandlerInfo eventInfo)
         {
             if (eventInfo.EventType == ProgressEventType.TotalProgress)
             {
@@ -473,25 +471,25 @@ namespace AsposeConverter
         }
         private void Pdf2Html()
         {
-            Aspose.Pdf.Document m_temppdf;
+            Aspose.Pdf.Document temppdf;
             // A new document is built only when some pages are left out; otherwise the loaded
             // document is saved as it is.
             if (m_stPages.Count != m_pdf.Pages.Count)
             {
-                m_temppdf = new Aspose.Pdf.Document();
+                temppdf = new Aspose.Pdf.Document();
                 for (int i = 1; i <= m_pdf.Pages.Count; i++)
                 {
                     if (m_stPages.Contains(i))
                     {
-                        m_temppdf.Pages.Add(m_pdf.Pages[i]);
+                        temppdf.Pages.Add(m_pdf.Pages[i]);
                     }
                 }
             }
-            else {m_temppdf = m_pdf;}
+            else {temppdf = m_pdf;}
             //----set options
             Aspose.Pdf.HtmlSaveOptions option = new Aspose.Pdf.HtmlSaveOptions();
-            option.CustomProgressHandler = new UnifiedSaveOptions.ConversionProgressEventHandler(ShowProgressOnConsole);
-            m_temppdf.Save(m_sf.m_strOutputFilePath, option);
+            option.CustomProgressHandler = new UnifiedSaveOptions.ConversionProgressEventHandler(ShowProgress);
+            temppdf.Save(m_sf.m_strOutputFilePath, option);
             m_sf.SetPercent(1, 1, 80, true);
         }
 
@@ -574,10 +572,10 @@ namespace AsposeConverter
             var savefmt = GetTargetFileFormat(m_sf.m_strOutputFilePath);
             try
             {
-                var m_temppdf = new Aspose.Pdf.Document();
+                var temppdf = new Aspose.Pdf.Document();
                 foreach (int p in pages)
                 {
-                    m_temppdf.Pages.Add(m_pdf.Pages[p]);
+                    temppdf.Pages.Add(m_pdf.Pages[p]);
                 }
                 //----保存为DOC/DOCX
                 switch (savefmt)
@@ -587,18 +585,18 @@ namespace AsposeConverter
                         //--标准段落格式转换
                         var wordSaveOption = new DocSaveOptions();
                         SetOption(wordSaveOption);
-                        m_temppdf.Save(filepath, wordSaveOption);
+                        temppdf.Save(filepath, wordSaveOption);
                         break;
                     case SaveFormat.Excel: //回车不分段Works Well
                         var excelSaveOption = new ExcelSaveOptions();
                         SetOption(excelSaveOption);
-                        m_temppdf.Save(filepath, excelSaveOption);
+                        temppdf.Save(filepath, excelSaveOption);
                         break;
                     default:
                         //ppt, pptx
                         var pptoption = new PptxSaveOptions();
                         SetOption(pptoption);
-                        m_temppdf.Save(filepath, pptoption);
+                        temppdf.Save(filepath, pptoption);
                         break;
 
                 }
