@@ -31,10 +31,9 @@ namespace AsposeConverter
                 if (strWaterMarkPath.Length > 0)
                     ConverterHelper.AddImgWaterMark(doc, strWaterMarkPath);
 
-                HashSet<int> numberSet = new HashSet<int>();
                 // The set holds the 1-based page numbers chosen by m_strPages. Pages outside it
                 // are skipped in every split mode.
-                numberSet = ConverterHelper.GetPagesNumberSet(sf.m_strPages, doc.Pages.Count);
+                HashSet<int> numberSet = ConverterHelper.GetPagesNumberSet(sf.m_strPages, doc.Pages.Count);
 
                 sf.SetPercent(1, 1, 20);
 
@@ -213,8 +212,7 @@ namespace AsposeConverter
                 else
                     doc = new Aspose.Pdf.Document(sf.m_strInputFilePath);
 
-                HashSet<int> numberSet = new HashSet<int>();
-                numberSet = ConverterHelper.GetPagesNumberSet(sf.m_strPages, doc.Pages.Count);
+                HashSet<int> numberSet = ConverterHelper.GetPagesNumberSet(sf.m_strPages, doc.Pages.Count);
                 // Only when a subset is chosen is a new document built. Otherwise the original
                 // document is saved as it is.
                 if (numberSet.Count != doc.Pages.Count)
@@ -285,8 +283,8 @@ namespace AsposeConverter
             MemoryStream stream = new MemoryStream();
             img.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
 
-            double m_MarginLeft;
-            double m_MarginTop;
+            double dMarginLeft;
+            double dMarginTop;
             double dPageWidth;
             double dPageHeight;
             // A zero width or height means no fixed page size was chosen, so the page is made from
@@ -299,59 +297,59 @@ namespace AsposeConverter
                 // from those of the other direction.
                 if (pageDirection == 0)
                 {
-                    m_MarginLeft = 70;
-                    m_MarginTop = 20;
+                    dMarginLeft = 70;
+                    dMarginTop = 20;
                     dPageWidth = img.Height;
                     dPageHeight = img.Width;
                 }
                 else
                 {
-                    m_MarginLeft = 50;
-                    m_MarginTop = 80;
+                    dMarginLeft = 50;
+                    dMarginTop = 80;
                     dPageWidth = img.Width;
                     dPageHeight = img.Height;
                 }
                 switch (borderType)
                 {
                     case BorderType.None:
-                        m_MarginLeft = 0;
-                        m_MarginTop = 0;
+                        dMarginLeft = 0;
+                        dMarginTop = 0;
                         break;
                     case BorderType.Small:
-                        m_MarginLeft = m_MarginLeft / 2;
-                        m_MarginTop = m_MarginTop / 2;
+                        dMarginLeft = dMarginLeft / 2;
+                        dMarginTop = dMarginTop / 2;
                         break;
                     case BorderType.Big:
                         break;
                 }
-                dPageWidth = m_MarginLeft + dPageWidth;
-                dPageHeight = m_MarginTop + dPageHeight;
+                dPageWidth = dMarginLeft + dPageWidth;
+                dPageHeight = dMarginTop + dPageHeight;
             }
             else
             {
                 if (pageDirection == 0)
                 {
-                    m_MarginLeft = 70;
-                    m_MarginTop = 20;
+                    dMarginLeft = 70;
+                    dMarginTop = 20;
                     dPageWidth = pageSize.Height;
                     dPageHeight = pageSize.Width;
                 }
                 else
                 {
-                    m_MarginLeft = 50;
-                    m_MarginTop = 80;
+                    dMarginLeft = 50;
+                    dMarginTop = 80;
                     dPageWidth = pageSize.Width;
                     dPageHeight = pageSize.Height;
                 }
                 switch (borderType)
                 {
                     case BorderType.None:
-                        m_MarginLeft = 0;
-                        m_MarginTop = 0;
+                        dMarginLeft = 0;
+                        dMarginTop = 0;
                         break;
                     case BorderType.Small:
-                        m_MarginLeft = m_MarginLeft / 2;
-                        m_MarginTop = m_MarginTop / 2;
+                        dMarginLeft = dMarginLeft / 2;
+                        dMarginTop = dMarginTop / 2;
                         break;
                     case BorderType.Big:
                         break;
@@ -360,24 +358,24 @@ namespace AsposeConverter
             page.SetPageSize(dPageWidth, dPageHeight);
 
             // 按照原图片比例，适当压缩了一下
-            double ratio_w = img.Width / (dPageWidth - m_MarginLeft * 2);
-            double ratio_h = img.Height / (dPageHeight - m_MarginTop * 2);
+            double ratio_w = img.Width / (dPageWidth - dMarginLeft * 2);
+            double ratio_h = img.Height / (dPageHeight - dMarginTop * 2);
             double ratio = ratio_w > ratio_h ? ratio_w : ratio_h;
             double new_w = img.Width / ratio;
             double new_h = img.Height / ratio;
             if (ratio_w > ratio_h)
             {
-                dLleftX = m_MarginLeft;
+                dLleftX = dMarginLeft;
                 dLleftY = (dPageHeight - new_h) / 2;
-                dURX = dPageWidth - m_MarginLeft;
+                dURX = dPageWidth - dMarginLeft;
                 dURY = dPageHeight - (dPageHeight - new_h) / 2;
             }
             else
             {
                 dLleftX = (dPageWidth - new_w) / 2;
-                dLleftY = m_MarginTop;
+                dLleftY = dMarginTop;
                 dURX = dPageWidth - (dPageWidth - new_w) / 2;
-                dURY = dPageHeight - m_MarginTop;
+                dURY = dPageHeight - dMarginTop;
             }
 
             page.Resources.Images.Add(stream);
@@ -554,8 +552,7 @@ namespace AsposeConverter
                     else
                         subDoc = new Aspose.Pdf.Document(strSubInputPath);
 
-                    HashSet<int> numberSet = new HashSet<int>();
-                    numberSet = ConverterHelper.GetPagesNumberSet(strSubPages, subDoc.Pages.Count);
+                    HashSet<int> numberSet = ConverterHelper.GetPagesNumberSet(strSubPages, subDoc.Pages.Count);
 
                     Document outDoc;
                     if (numberSet.Count != subDoc.Pages.Count)
@@ -826,7 +823,7 @@ namespace AsposeConverter
                     float fSizeRatio = (float)sf.m_option.WaterMark.Size / 100;
                     // 设置旋转的角度
                     uint fRotate = sf.m_option.WaterMark.Angle;
-                    txtStamp.TextState.FontSize = (float)(default_text_font_size * fSizeRatio);
+                    txtStamp.TextState.FontSize = default_text_font_size * fSizeRatio;
                     txtStamp.TextState.Font = FontRepository.FindFont("Microsoft YaHei");
                     txtStamp.TextState.ForegroundColor = Aspose.Pdf.Color.FromArgb(0, 0, 0);
                     txtStamp.Opacity = sf.m_option.WaterMark.Opacity / 100d;
