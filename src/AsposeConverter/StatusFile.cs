@@ -40,9 +40,8 @@ namespace AsposeConverter
                 Ini.IniHelper.WriteConfig(m_option.ResultFile, "Result", "error", m_strErrorInfo);
                 return true;
             }
-            catch (Exception ex)
+            catch
             {
-                ex.ToString();
             }
             return false;
         }
