@@ -33,27 +33,27 @@ namespace AsposeConverter
             }
             public void GenCompressFakeProgress()
             {
-                int intCurPageEngineProgress = 1;
-                int intCurPageProgress = 1;
+                int value = 1;
+                int base_Progress = 1;
                 do
                 {
                     switch (st)
                     {
                         case FakeStatus.StartFake:
                             {
-                                intCurPageEngineProgress = 1;
-                                intCurPageProgress = SubProgress;
-                                msf.SetPercent(intCurPageEngineProgress, intCurPageProgress, SubProgress, false);
+                                value = 1;
+                                base_Progress = SubProgress;
+                                msf.SetPercent(value, base_Progress, SubProgress, false);
                                 st = FakeStatus.RunFake;
                                 break;
                             }
                         case FakeStatus.RunFake:
                             {
-                                msf.SetPercent(intCurPageEngineProgress, intCurPageProgress, SubProgress, false);
-                                intCurPageEngineProgress++;
-                                if (intCurPageEngineProgress > SubProgress)
+                                msf.SetPercent(value, base_Progress, SubProgress, false);
+                                value++;
+                                if (value > SubProgress)
                                 {
-                                    intCurPageEngineProgress = SubProgress;
+                                    value = SubProgress;
                                 }
                                 break;
                             }
@@ -155,13 +155,13 @@ namespace AsposeConverter
                         {
                             using (var img = new Bitmap(ms))//压缩图片选项
                             {
-                                ImageCodecInfo jgpEncoder = GetEncoder(ImageFormat.Jpeg);
+                                ImageCodecInfo jpgEncoder = GetEncoder(ImageFormat.Jpeg);
                                 var myEncoder = System.Drawing.Imaging.Encoder.Quality;
                                 EncoderParameters myEncoderParameters = new EncoderParameters(1);
                                 myEncoderParameters.Param[0] = new EncoderParameter(myEncoder, imgQuality);
                                 using (MemoryStream msOut = new MemoryStream())
                                 {
-                                    img.Save(msOut, jgpEncoder, myEncoderParameters);
+                                    img.Save(msOut, jpgEncoder, myEncoderParameters);
                                     // As for Excel, only a smaller JPEG replaces the picture, and
                                     // a picture with transparency keeps its own format.
                                     if (msOut.Length < ms.Length && !System.Drawing.Image.IsAlphaPixelFormat(img.PixelFormat))
@@ -224,13 +224,13 @@ namespace AsposeConverter
                                 using (var img = new Bitmap(msx))//压缩图片选项
                                 {
                                     ImageFormat fmt = img.RawFormat;
-                                    ImageCodecInfo jgpEncoder = GetEncoder(ImageFormat.Jpeg);
+                                    ImageCodecInfo jpgEncoder = GetEncoder(ImageFormat.Jpeg);
                                     var myEncoder = System.Drawing.Imaging.Encoder.Quality;
                                     EncoderParameters myEncoderParameters = new EncoderParameters(1);
                                     myEncoderParameters.Param[0] = new EncoderParameter(myEncoder, imgQuality);//压缩
                                     using (MemoryStream msOut = new MemoryStream())
                                     {
-                                        img.Save(msOut, jgpEncoder, myEncoderParameters);
+                                        img.Save(msOut, jpgEncoder, myEncoderParameters);
                                         if (msOut.Length < msx.Length && !System.Drawing.Image.IsAlphaPixelFormat(img.PixelFormat))
                                         {
                                             m_sf.WriteLogFile(string.Format("压缩后大小{0} 小于原图大小 {1}，替换之!", msOut.Length, msx.Length));
@@ -310,13 +310,13 @@ namespace AsposeConverter
                     {
                         using (var img = new Bitmap(ms))//压缩图片选项
                         {
-                            ImageCodecInfo jgpEncoder = GetEncoder(ImageFormat.Jpeg);
+                            ImageCodecInfo jpgEncoder = GetEncoder(ImageFormat.Jpeg);
                             var myEncoder = System.Drawing.Imaging.Encoder.Quality;
                             EncoderParameters myEncoderParameters = new EncoderParameters(1);
                             myEncoderParameters.Param[0] = new EncoderParameter(myEncoder, imgQuality);
                             using (MemoryStream msOut = new MemoryStream())
                             {
-                                img.Save(msOut, jgpEncoder, myEncoderParameters);
+                                img.Save(msOut, jpgEncoder, myEncoderParameters);
                                 msOut.Position = 0;
                                 if (msOut.Length < ms.Length && !System.Drawing.Image.IsAlphaPixelFormat(img.PixelFormat))
                                     shp.ImageData.SetImage(msOut);
@@ -346,11 +346,10 @@ namespace AsposeConverter
             {
                 if (File.Exists(f1))
                 {
-                    FileInfo fs = new FileInfo(f1);
-                    long fileSize = fs.Length;
-                    if (fs.Length > 0 && fs.Length < lSize)
+                    FileInfo fileInfo = new FileInfo(f1);
+                    if (fileInfo.Length > 0 && fileInfo.Length < lSize)
                     {
-                        lSize = fs.Length;
+                        lSize = fileInfo.Length;
                         strMinFile = f1;
                     }
                 }
@@ -370,11 +369,10 @@ namespace AsposeConverter
             {
                 if (File.Exists(f1))
                 {
-                    FileInfo fs = new FileInfo(f1);
-                    long lFileSize = fs.Length;
-                    if (fs.Length > 0 && fs.Length > lSize && fs.Length <=fileSize)
+                    FileInfo fileInfo = new FileInfo(f1);
+                    if (fileInfo.Length > 0 && fileInfo.Length > lSize && fileInfo.Length <=fileSize)
                     {
-                        lSize = fs.Length;
+                        lSize = fileInfo.Length;
                         strMinFile = f1;
                     }
                 }
