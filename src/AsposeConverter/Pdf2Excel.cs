@@ -152,7 +152,7 @@ namespace AsposeConverter
 
                             FileStream fs = new FileStream(tableInfo, FileMode.Open);
 
-                            byte[] btDate = new byte[fs.Length];
+                            byte[] btData = new byte[fs.Length];
 
                             // 将文件读入到buffer缓存区
                             int offset = 0;
@@ -160,11 +160,11 @@ namespace AsposeConverter
                             {
                                 // Each Read starts at offset 0 of the buffer, so this is only
                                 // correct when the first Read returns the whole file.
-                                offset += fs.Read(btDate, 0, (int)fs.Length);
+                                offset += fs.Read(btData, 0, (int)fs.Length);
                             } while (offset < fs.Length);
                             fs.Close();
 
-                            string text = new UTF8Encoding().GetString(btDate);
+                            string text = new UTF8Encoding().GetString(btData);
                             string[] info = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                             for(int k = 0; k < info.Length; k++)
                             {
@@ -639,7 +639,7 @@ namespace AsposeConverter
             {
                 if (xPos[i] - xPos[i - 1] <= Threshold)
                 {
-                    float mid = (float)((xPos[i] + xPos[i - 1]) / 2);
+                    float mid = (xPos[i] + xPos[i - 1]) / 2;
                     xChange[xPos[i]] = mid;
 
                     xChange[xPos[i - 1]] = mid;
@@ -654,7 +654,7 @@ namespace AsposeConverter
             {
                 if (yPos[i] - yPos[i - 1] <= Threshold)
                 {
-                    float mid = (float)((yPos[i] + yPos[i - 1]) / 2);
+                    float mid = (yPos[i] + yPos[i - 1]) / 2;
                     yChange[yPos[i]] = mid;
                     yChange[yPos[i - 1]] = mid;
                     yChange[mid] = mid;
@@ -1046,10 +1046,10 @@ namespace AsposeConverter
             img.Dispose();
             // Set percentage of width and height of image being added
 
-            int iWidthPercenatge = (int)(w * 100 * m_factorAll / width);
+            int iWidthPercentage = (int)(w * 100 * m_factorAll / width);
             int iHeightPercentage = (int)(h * 100 * m_factorAll / height);
 
-            int e = worksheet.Pictures.Add(startRow, startCol, picPath, iWidthPercenatge, iHeightPercentage);
+            int e = worksheet.Pictures.Add(startRow, startCol, picPath, iWidthPercentage, iHeightPercentage);
             Picture pic = worksheet.Pictures[e];
             pic.Placement = PlacementType.FreeFloating;
             // The offset is measured from the top-left of the anchor cell, in sheet pixels.
