@@ -822,7 +822,7 @@ namespace AsposeConverter
                     // 设置大小比例
                     float fSizeRatio = (float)sf.m_option.WaterMark.Size / 100;
                     // 设置旋转的角度
-                    uint fRotate = sf.m_option.WaterMark.Angle;
+                    uint nRotate = sf.m_option.WaterMark.Angle;
                     txtStamp.TextState.FontSize = default_text_font_size * fSizeRatio;
                     txtStamp.TextState.Font = FontRepository.FindFont("Microsoft YaHei");
                     txtStamp.TextState.ForegroundColor = Aspose.Pdf.Color.FromArgb(0, 0, 0);
@@ -886,17 +886,17 @@ namespace AsposeConverter
                                     // the remaining angle is applied to the stamp, and width and
                                     // height are swapped for the layout. The page's own rotation
                                     // is set back after the stamps are added.
-                                    if (fRotate > 45 && fRotate < 135)
+                                    if (nRotate > 45 && nRotate < 135)
                                     {
                                         doc.Pages[i].Rotate = Aspose.Pdf.Rotation.on90;
-                                        txtStamp.RotateAngle = (double)fRotate - 90;
+                                        txtStamp.RotateAngle = (double)nRotate - 90;
                                         dDocH = doc.Pages[i].CropBox.Width;
                                         dDocW = doc.Pages[i].CropBox.Height;
                                     }
-                                    if (fRotate > 225 && fRotate < 315)
+                                    if (nRotate > 225 && nRotate < 315)
                                     {
                                         doc.Pages[i].Rotate = Aspose.Pdf.Rotation.on270;
-                                        txtStamp.RotateAngle = (double)fRotate - 270;
+                                        txtStamp.RotateAngle = (double)nRotate - 270;
                                         dDocH = doc.Pages[i].CropBox.Width;
                                         dDocW = doc.Pages[i].CropBox.Height;
                                     }
@@ -1045,7 +1045,7 @@ namespace AsposeConverter
                         // 平铺显示
                         if (sf.m_option.WaterMark.Pos == WaterMark.Types.Postion.Tile)
                         {
-                            uint fRotate = sf.m_option.WaterMark.Angle; // 设置旋转的角度
+                            uint nRotate = sf.m_option.WaterMark.Angle; // 设置旋转的角度
                             double dDocW = doc.Pages[i].CropBox.Width;
                             double dDocH = doc.Pages[i].CropBox.Height;
 
@@ -1055,19 +1055,19 @@ namespace AsposeConverter
 
                             // 如果旋转角度为横向，则重置文档方向
                             {
-                                if (fRotate > 45 && fRotate < 135)
+                                if (nRotate > 45 && nRotate < 135)
                                 {
                                     doc.Pages[i].Rotate = Aspose.Pdf.Rotation.on90;
-                                    imgStamp.RotateAngle = (double)fRotate - 90;
+                                    imgStamp.RotateAngle = (double)nRotate - 90;
                                     dDocH = doc.Pages[i].CropBox.Width;
                                     dDocW = doc.Pages[i].CropBox.Height;
                                     dX = doc.Pages[i].CropBox.Height / 2 - imgStamp.Width / 2;
                                     dY = doc.Pages[i].CropBox.Width / 2 - imgStamp.Height / 2;
                                 }
-                                if (fRotate > 225 && fRotate < 315)
+                                if (nRotate > 225 && nRotate < 315)
                                 {
                                     doc.Pages[i].Rotate = Aspose.Pdf.Rotation.on270;
-                                    imgStamp.RotateAngle = (double)fRotate - 270;
+                                    imgStamp.RotateAngle = (double)nRotate - 270;
                                     dDocH = doc.Pages[i].CropBox.Width;
                                     dDocW = doc.Pages[i].CropBox.Height;
                                     dX = doc.Pages[i].CropBox.Height / 2 - imgStamp.Width / 2;
